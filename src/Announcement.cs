@@ -48,6 +48,13 @@ public class Announcement : MonoBehaviour
         {
             return;
         }
+        // The first switch byte opens the code button; a refused version (vaild 0) brings the
+        // update address and the update prompt.
+        if (CheckIsOpenThing.ciot != null)
+        {
+            CheckIsOpenThing.ciot.setCodeState(ainfo.switchs[0]);
+            CheckIsOpenThing.ciot.checkVersion(ainfo.ip);
+        }
         bool isCanOpen = true;
 
         string context = "[000000]";

@@ -149,6 +149,12 @@ public class ConnectServer : MonoBehaviour
     {
         // Must be set before the coroutine starts, or its wait loop would exit at once.
         connectResult = ConnectResult.CONNECTING;
+        // The previous replies are dropped before connecting, so a failed connect leaves them null.
+        signInfo = null;
+        codeInfo = null;
+        taskinfo = null;
+        taskTodayInfo = null;
+        announcementInfo = null;
         StartCoroutine("checkeSocketIsOver");
         // A random 30-character id is made once and stored under a hashed key, so the same
         // actorFlag is sent on every later request.
@@ -296,7 +302,7 @@ public class ConnectServer : MonoBehaviour
         {
             case ConnectType.SIGN:
                 // A null reply means the request failed; a failed connect leaves the reply null
-                // too, since the reset happens before sending.
+                // too, since toConnetSever resets it before connecting.
                 if (signInfo == null)
                 {
                     riedc.showFailLabe("访问失败，请稍后再试！", true);
@@ -423,7 +429,7 @@ public class ConnectServer : MonoBehaviour
                     else
                     {
                         Debug.Log("版本验证失败");
-                        sTask.failTask("任务个数为0", gdu.getString(key_task_id));
+                        sTask.failTask("版本验证失败", gdu.getString(key_task_id));
                         if (CheckIsOpenThing.ciot != null)
                         {
                             CheckIsOpenThing.ciot.toUpDateVersion();

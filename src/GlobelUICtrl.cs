@@ -1678,6 +1678,7 @@ public class GlobelUICtrl : MonoBehaviour
         enoughEnegryObjs.SetActive(false);
         enoughEnegryObjsInPurch.SetActive(false);
         myAllEnegry.alpha = 1f;
+        myAllEnegry_2.alpha = 1f;
     }
     void isCheckEnegryNow()
     {

@@ -222,13 +222,10 @@ public class PurchseBeforeGame : MonoBehaviour {
 		mylabel [index].transform.localPosition = (isTrue == true ? new Vector3 (0, -72, 0) : new Vector3 (5, -72, 0)); 
 		moneySprite [index].gameObject.SetActive (!isTrue);
 		
-		// Choosing deducts the price from the preview and unchoosing adds it back; a preview at or
-		// below 0 is reloaded from storage instead. From 500, choosing WuXiao gives 80 and
-		// unchoosing gives 500.
+		// Choosing deducts the price from the preview and unchoosing adds it back. From 500,
+		// choosing WuXiao gives 80 and unchoosing gives 500.
 		if (isTrue) {
 			moneyHadNow = getAllMoneyInCash (index);
-		} else if (moneyHadNow <= 0) {
-			moneyHadNow = getAllMoneyInCash (-1);
 		} else {
 			moneyHadNow = getAllMoney_CanclPurchInCash (index);
 		}

@@ -66,7 +66,7 @@ public class SendPackage : MonoBehaviour {
 		}else{
             gdu.getPay_DIANXIN(codeId);
 	    }		
-		gdu.UICtrl.showTheUIData ();
+		if (gdu.UICtrl != null) gdu.UICtrl.showTheUIData ();
 	}
     /// <summary>
     /// 支付失败时调用
@@ -334,6 +334,7 @@ public class SendPackage : MonoBehaviour {
     private void buyEnergySuccessful() {
         addTools(new KeyType[]{ KeyType.ENERGY, KeyType.TOOLS_CHUIZI, KeyType.TOOLS_SHUAXIN, KeyType.MONEY},
                  new int[]{5, 4, 5, 200});
+        DontDestroyObj.ddo.toCheckInternetTime();
         UmengStatistics.buyToolsNew("冲关礼包", 1, 29);
         closeEnergyPackage();
     }

@@ -1,0 +1,373 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+public class HostOptions
+{
+	public string PrefsPath;
+	public bool Offline;
+	public bool Log;
+}
+
+// Plays Unity's part: the build's scene list, the frame loop and the player's commands (DESIGN.md, "Start").
+public class HostRunner
+{
+	public const int FramesPerSecond = 30;
+	public static readonly string[] SceneNames = { "StartMenu", "LevelSelectMap", "xiao3", "AnimationScene" };
+
+	static readonly Assembly game = typeof(MenuUICtrl).Assembly;
+
+	readonly StringBuilder printed = new StringBuilder();
+	readonly Action<string> echo;
+
+	public bool Ended { get; private set; }
+
+	HostRunner(Action<string> echo)
+	{
+		this.echo = echo;
+	}
+
+	// Starts the game as a fresh launch: scene 0 loaded and its first frame run. echo (may be null)
+	// receives each printed line as it happens.
+	public static HostRunner Start(HostOptions options, Action<string> echo = null)
+	{
+		HostRunner runner = new HostRunner(echo);
+		StubEngine.Reset();
+		ResetGameStatics();
+		StubEngine.Output = runner.Print;
+		StubEngine.LogEnabled = options.Log;
+		StubEngine.Offline = options.Offline;
+		StubEngine.PrefsPath = options.PrefsPath;
+		StubEngine.SetSceneList(SceneNames, SetUpScene);
+		Application.LoadLevel(0);
+		runner.Frames(1);
+		return runner;
+	}
+
+	// A launch starts with the game's statics as the program's first load leaves them.
+	static void ResetGameStatics()
+	{
+		foreach (Type type in game.GetTypes())
+		{
+			if (type.ContainsGenericParameters)
+				continue;
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (!field.IsLiteral && !field.IsInitOnly)
+					field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+			}
+			if (type.TypeInitializer != null)
+				type.TypeInitializer.Invoke(null, null);
+		}
+	}
+
+	static void SetUpScene(string name)
+	{
+		SceneKit.BeginScene();
+		MethodInfo setup = typeof(Scenes).GetMethod(name, BindingFlags.Public | BindingFlags.Static);
+		if (setup == null)
+		{
+			StubEngine.Output("scene " + name + " has no setup yet");
+			return;
+		}
+		setup.Invoke(null, null);
+	}
+
+	void Print(string line)
+	{
+		printed.AppendLine(line);
+		if (echo != null)
+			echo(line);
+	}
+
+	void Frames(int count)
+	{
+		for (int k = 0; k < count && !Ended; k++)
+		{
+			StubEngine.Frame(1f / FramesPerSecond);
+			if (StubEngine.QuitRequested)
+				Ended = true;
+		}
+	}
+
+	// Runs one command line; returns what was printed meanwhile.
+	public string Run(string line)
+	{
+		printed.Length = 0;
+		string[] words = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0 || Ended)
+			return "";
+		string[] args = words.Skip(1).ToArray();
+		switch (words[0])
+		{
+			case "click": Click(args); break;
+			case "send": Send(args); break;
+			case "key": Key(args); break;
+			case "tap": Tap(args); break;
+			case "swap": Swap(args); break;
+			case "touch": Touch(args); break;
+			case "type": Type(line.Trim().Substring(4).Trim()); break;
+			case "wait": Frames(Math.Max(1, (int)Math.Round(double.Parse(args[0], CultureInfo.InvariantCulture) * FramesPerSecond))); break;
+			case "show": Show(); break;
+			case "quit": Ended = true; break;
+			default: Print("unknown command: " + words[0]); break;
+		}
+		return printed.ToString();
+	}
+
+	// click [object/]Script.method [args]: the live behaviour (active first) gets the call.
+	void Click(string[] args)
+	{
+		string target = args[0];
+		int slash = target.LastIndexOf('/');
+		string objectName = slash < 0 ? null : target.Substring(0, slash);
+		string[] scriptAndMethod = target.Substring(slash + 1).Split('.');
+		Type script = FindScript(scriptAndMethod[0]);
+		Component behaviour = script == null ? null : LiveComponents(script)
+			.Where(c => objectName == null || c.gameObject.name == objectName)
+			.OrderBy(c => IsActive(c) ? 0 : 1)
+			.FirstOrDefault();
+		if (behaviour == null)
+		{
+			Print("no " + target.Substring(0, target.LastIndexOf('.')) + " in the scene");
+			return;
+		}
+		string[] values = args.Skip(1).ToArray();
+		MethodInfo method = script.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+			.FirstOrDefault(m => m.Name == scriptAndMethod[1] && m.GetParameters().Length == values.Length);
+		if (method == null)
+		{
+			Print("no " + scriptAndMethod[0] + "." + scriptAndMethod[1] + " taking " + values.Length + " arguments");
+			return;
+		}
+		object[] parameters = method.GetParameters().Select((p, k) => Convert(values[k], p.ParameterType)).ToArray();
+		try
+		{
+			object result = method.Invoke(behaviour, parameters);
+			if (result is IEnumerator)
+				((MonoBehaviour)behaviour).StartCoroutine((IEnumerator)result);
+		}
+		catch (TargetInvocationException e)
+		{
+			Print("Exception: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
+		}
+		Frames(1);
+	}
+
+	// send object Message [arg]: the engine's SendMessage, the argument converted to what the receiver takes.
+	void Send(string[] args)
+	{
+		GameObject target = StubEngine.AllObjects().Where(o => o.name == args[0])
+			.OrderBy(o => o.activeInHierarchy ? 0 : 1).FirstOrDefault();
+		if (target == null)
+		{
+			Print("no object " + args[0]);
+			return;
+		}
+		if (args.Length < 3)
+		{
+			target.SendMessage(args[1]);
+		}
+		else
+		{
+			Type parameterType = typeof(string);
+			foreach (Component component in Components(target))
+			{
+				MethodInfo method = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+					.FirstOrDefault(m => m.Name == args[1] && m.GetParameters().Length == 1);
+				if (method != null)
+				{
+					parameterType = method.GetParameters()[0].ParameterType;
+					break;
+				}
+			}
+			target.SendMessage(args[1], Convert(args[2], parameterType));
+		}
+		Frames(1);
+	}
+
+	void Key(string[] args)
+	{
+		Input.SetKeyDownForFrame((KeyCode)Enum.Parse(typeof(KeyCode), args[0], true));
+		Frames(1);
+	}
+
+	void Touch(string[] args)
+	{
+		Vector3 point = new Vector3(float.Parse(args[0], CultureInfo.InvariantCulture), float.Parse(args[1], CultureInfo.InvariantCulture), 0);
+		PointerDownUp(point, point);
+	}
+
+	void Tap(string[] args)
+	{
+		Vector3 point = CellPoint(int.Parse(args[0]), int.Parse(args[1]));
+		PointerDownUp(point, point);
+	}
+
+	void Swap(string[] args)
+	{
+		Vector3 from = CellPoint(int.Parse(args[0]), int.Parse(args[1]));
+		Vector3 to = CellPoint(int.Parse(args[2]), int.Parse(args[3]));
+		PointerDownUp(from, to);
+	}
+
+	// Down at one point, moved (when it differs) and up at the other, a frame each.
+	void PointerDownUp(Vector3 down, Vector3 up)
+	{
+		Input.SetPointer(down, true);
+		Frames(1);
+		if (up != down)
+		{
+			Input.SetPointer(up, true);
+			Frames(1);
+		}
+		Input.SetPointer(up, false);
+		Frames(1);
+	}
+
+	// The screen point of board cell (i,j): CalControl.elementPos through the main camera.
+	Vector3 CellPoint(int i, int j)
+	{
+		Component calControl = LiveComponents(FindScript("CalControl")).First();
+		Vector3[,] positions = (Vector3[,])Member(calControl, "elementPos");
+		Vector3 point = Camera.main.WorldToScreenPoint(positions[i, j]);
+		return new Vector3(point.x, point.y, 0);
+	}
+
+	// type text: the text goes to the active label the scene marks as the input (a name holding "Input").
+	void Type(string text)
+	{
+		UILabel input = LiveComponents(typeof(UILabel)).Cast<UILabel>()
+			.FirstOrDefault(label => IsActive(label) && label.gameObject.name.Contains("Input"));
+		if (input == null)
+		{
+			Print("no input on the screen");
+			return;
+		}
+		input.text = text;
+		Frames(1);
+	}
+
+	void Show()
+	{
+		Print("scene: " + Application.loadedLevelName);
+		foreach (UILabel label in LiveComponents(typeof(UILabel)).Cast<UILabel>())
+		{
+			if (IsActive(label) && !string.IsNullOrEmpty(label.text))
+				Print(label.gameObject.name + ": " + label.text.Replace("\n", " / "));
+		}
+		foreach (UIToggle toggle in LiveComponents(typeof(UIToggle)).Cast<UIToggle>())
+		{
+			if (IsActive(toggle))
+				Print(toggle.gameObject.name + ": " + (toggle.value ? "[x]" : "[ ]"));
+		}
+		string[] panels = SceneKit.Panels.Where(panel => panel != null && panel.activeInHierarchy).Select(panel => panel.name).ToArray();
+		if (panels.Length > 0)
+			Print("panels: " + string.Join(", ", panels));
+		foreach (AudioSource source in LiveComponents(typeof(AudioSource)).Cast<AudioSource>())
+		{
+			if (source.isPlaying && source.clip != null)
+				Print("playing " + source.clip.name + " (" + source.gameObject.name + "), volume " + source.volume.ToString(CultureInfo.InvariantCulture));
+		}
+		Camera camera = Camera.main;
+		if (camera != null)
+		{
+			foreach (BoxCollider box in LiveComponents(typeof(BoxCollider)).Cast<BoxCollider>())
+			{
+				if (!IsActive(box) || UnderUIRoot(box.transform))
+					continue;
+				Vector3 point = camera.WorldToScreenPoint(box.transform.position);
+				if (point.x >= 0 && point.x <= Screen.width && point.y >= 0 && point.y <= Screen.height)
+					Print("touch " + box.gameObject.name + ": " + Mathf.RoundToInt(point.x) + " " + Mathf.RoundToInt(point.y));
+			}
+		}
+		ShowBoard();
+		Frames(1);
+	}
+
+	// In a level: the board as rows of colour letters, then moves or time, score and tasks.
+	void ShowBoard()
+	{
+		Type calControlType = FindScript("CalControl");
+		Component calControl = calControlType == null ? null : LiveComponents(calControlType).FirstOrDefault(IsActive);
+		if (calControl == null)
+			return;
+		Array elements = (Array)Member(calControl, "elements_self");
+		if (elements != null)
+		{
+			for (int i = elements.GetLength(0) - 1; i >= 0; i--)
+			{
+				StringBuilder row = new StringBuilder();
+				for (int j = 0; j < elements.GetLength(1); j++)
+				{
+					Component element = (Component)elements.GetValue(i, j);
+					row.Append(element == null || string.IsNullOrEmpty(element.tag) ? '.' : element.tag[0]);
+				}
+				Print(row.ToString());
+			}
+		}
+		object calScore = FindScript("CalScore").GetProperty("GetInstance", BindingFlags.Public | BindingFlags.Static).GetValue(null, null);
+		if ((bool)Member(calScore, "isTime"))
+			Print("time: " + Member(calScore, "totalTime"));
+		else
+			Print("moves: " + Member(calScore, "totalMoveCount"));
+		Print("score: " + Member(calScore, "integral"));
+		Hashtable tasks = (Hashtable)Member(calScore, "taskHashNew");
+		if (tasks != null && tasks.Count > 0)
+			Print("tasks: " + string.Join(", ", tasks.Keys.Cast<object>().Select(key => key + " " + tasks[key]).ToArray()));
+	}
+
+	static object Member(object owner, string name)
+	{
+		FieldInfo field = owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		if (field != null)
+			return field.GetValue(owner);
+		return owner.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner, null);
+	}
+
+	static bool UnderUIRoot(Transform transform)
+	{
+		for (Transform t = transform; t != null; t = t.parent)
+		{
+			if (t.GetComponent<UIRoot>() != null)
+				return true;
+		}
+		return false;
+	}
+
+	static bool IsActive(Component component)
+	{
+		Behaviour behaviour = component as Behaviour;
+		return component.gameObject.activeInHierarchy && (behaviour == null || behaviour.enabled);
+	}
+
+	static Type FindScript(string name)
+	{
+		return game.GetTypes().Concat(typeof(GameObject).Assembly.GetTypes())
+			.FirstOrDefault(type => type.Name == name && typeof(Component).IsAssignableFrom(type));
+	}
+
+	static IEnumerable<Component> Components(GameObject owner)
+	{
+		return owner.GetComponentsInChildren<Component>(true).Where(c => c.gameObject == owner);
+	}
+
+	static IEnumerable<Component> LiveComponents(Type type)
+	{
+		return StubEngine.AllObjects().SelectMany(Components).Where(c => type.IsInstanceOfType(c));
+	}
+
+	static object Convert(string text, Type type)
+	{
+		if (type == typeof(string))
+			return text;
+		if (type.IsEnum)
+			return Enum.Parse(type, text, true);
+		return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+	}
+}
