@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -103,7 +102,20 @@ public class HostRunner
 		if (words.Length == 0 || Ended)
 			return "";
 		string[] args = words.Skip(1).ToArray();
-		switch (words[0])
+		try
+		{
+			Command(words[0], args, line);
+		}
+		catch (Exception e)
+		{
+			Print("bad command: " + line.Trim() + " (" + e.Message + ")");
+		}
+		return printed.ToString();
+	}
+
+	void Command(string name, string[] args, string line)
+	{
+		switch (name)
 		{
 			case "click": Click(args); break;
 			case "send": Send(args); break;
@@ -115,9 +127,8 @@ public class HostRunner
 			case "wait": Frames(Math.Max(1, (int)Math.Round(double.Parse(args[0], CultureInfo.InvariantCulture) * FramesPerSecond))); break;
 			case "show": Show(); break;
 			case "quit": Ended = true; break;
-			default: Print("unknown command: " + words[0]); break;
+			default: Print("unknown command: " + name); break;
 		}
-		return printed.ToString();
 	}
 
 	// click [object/]Script.method [args]: the live behaviour (active first) gets the call.
@@ -138,19 +149,31 @@ public class HostRunner
 			return;
 		}
 		string[] values = args.Skip(1).ToArray();
-		MethodInfo method = script.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-			.FirstOrDefault(m => m.Name == scriptAndMethod[1] && m.GetParameters().Length == values.Length);
+		MethodInfo method = null;
+		object[] parameters = null;
+		foreach (MethodInfo candidate in script.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+		{
+			if (candidate.Name != scriptAndMethod[1] || candidate.GetParameters().Length != values.Length)
+				continue;
+			try
+			{
+				parameters = candidate.GetParameters().Select((p, k) => Convert(values[k], p.ParameterType)).ToArray();
+				method = candidate;
+				break;
+			}
+			catch (Exception)
+			{
+				// the arguments do not fit this overload
+			}
+		}
 		if (method == null)
 		{
-			Print("no " + scriptAndMethod[0] + "." + scriptAndMethod[1] + " taking " + values.Length + " arguments");
+			Print("no " + scriptAndMethod[0] + "." + scriptAndMethod[1] + " taking " + string.Join(" ", values));
 			return;
 		}
-		object[] parameters = method.GetParameters().Select((p, k) => Convert(values[k], p.ParameterType)).ToArray();
 		try
 		{
-			object result = method.Invoke(behaviour, parameters);
-			if (result is IEnumerator)
-				((MonoBehaviour)behaviour).StartCoroutine((IEnumerator)result);
+			method.Invoke(behaviour, parameters);
 		}
 		catch (TargetInvocationException e)
 		{
@@ -233,9 +256,8 @@ public class HostRunner
 	// The screen point of board cell (i,j): CalControl.elementPos through the main camera.
 	Vector3 CellPoint(int i, int j)
 	{
-		Component calControl = LiveComponents(FindScript("CalControl")).First();
-		Vector3[,] positions = (Vector3[,])Member(calControl, "elementPos");
-		Vector3 point = Camera.main.WorldToScreenPoint(positions[i, j]);
+		CalControl calControl = LiveComponents(typeof(CalControl)).Cast<CalControl>().First(IsActive);
+		Vector3 point = Camera.main.WorldToScreenPoint(calControl.elementPos[i, j]);
 		return new Vector3(point.x, point.y, 0);
 	}
 
@@ -253,8 +275,10 @@ public class HostRunner
 		Frames(1);
 	}
 
+	// The screen as the next frame leaves it.
 	void Show()
 	{
+		Frames(1);
 		Print("scene: " + Application.loadedLevelName);
 		foreach (UILabel label in LiveComponents(typeof(UILabel)).Cast<UILabel>())
 		{
@@ -287,47 +311,34 @@ public class HostRunner
 			}
 		}
 		ShowBoard();
-		Frames(1);
 	}
 
 	// In a level: the board as rows of colour letters, then moves or time, score and tasks.
 	void ShowBoard()
 	{
-		Type calControlType = FindScript("CalControl");
-		Component calControl = calControlType == null ? null : LiveComponents(calControlType).FirstOrDefault(IsActive);
+		CalControl calControl = LiveComponents(typeof(CalControl)).Cast<CalControl>().FirstOrDefault(IsActive);
 		if (calControl == null)
 			return;
-		Array elements = (Array)Member(calControl, "elements_self");
+		CalSelf[,] elements = calControl.elements_self;
 		if (elements != null)
 		{
-			for (int i = elements.GetLength(0) - 1; i >= 0; i--)
+			// elements_self[i,j]: i across, j up; the top row first, each row after its j.
+			for (int j = elements.GetLength(1) - 1; j >= 0; j--)
 			{
-				StringBuilder row = new StringBuilder();
-				for (int j = 0; j < elements.GetLength(1); j++)
+				StringBuilder row = new StringBuilder(j.ToString().PadLeft(2) + " ");
+				for (int i = 0; i < elements.GetLength(0); i++)
 				{
-					Component element = (Component)elements.GetValue(i, j);
-					row.Append(element == null || string.IsNullOrEmpty(element.tag) ? '.' : element.tag[0]);
+					CalSelf element = elements[i, j];
+					row.Append(element == null || element.tag == "Untagged" || element.tag == "" ? '.' : element.tag[0]);
 				}
 				Print(row.ToString());
 			}
 		}
-		object calScore = FindScript("CalScore").GetProperty("GetInstance", BindingFlags.Public | BindingFlags.Static).GetValue(null, null);
-		if ((bool)Member(calScore, "isTime"))
-			Print("time: " + Member(calScore, "totalTime"));
-		else
-			Print("moves: " + Member(calScore, "totalMoveCount"));
-		Print("score: " + Member(calScore, "integral"));
-		Hashtable tasks = (Hashtable)Member(calScore, "taskHashNew");
-		if (tasks != null && tasks.Count > 0)
-			Print("tasks: " + string.Join(", ", tasks.Keys.Cast<object>().Select(key => key + " " + tasks[key]).ToArray()));
-	}
-
-	static object Member(object owner, string name)
-	{
-		FieldInfo field = owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-		if (field != null)
-			return field.GetValue(owner);
-		return owner.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner, null);
+		CalScore calScore = CalScore.GetInstance;
+		Print(calScore.isTime ? "time: " + calScore.totalTime : "moves: " + calScore.totalMoveCount);
+		Print("score: " + calScore.integral);
+		if (calScore.taskHashNew.Count > 0)
+			Print("tasks: " + string.Join(", ", calScore.taskHashNew.Keys.Cast<object>().Select(key => key + " " + calScore.taskHashNew[key]).ToArray()));
 	}
 
 	static bool UnderUIRoot(Transform transform)

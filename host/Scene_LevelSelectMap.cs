@@ -188,8 +188,8 @@ static partial class Scenes
 		ctrl.enegryPrice_0 = SceneKit.Add<UILabel>(panel + "/PackAdd");
 		ctrl.enegryPrice_1 = SceneKit.Add<UILabel>(panel + "/PackPrice");
 		ctrl.enegryPrice_Enough = SceneKit.Add<UILabel>(panel + "/InfinitePrice");
-		ctrl.nameEnegryLimit = SceneKit.Add<UILabel>(panel + "/PackName");
-		ctrl.nameEnegryForEver = SceneKit.Add<UILabel>(panel + "/InfiniteName");
+		ctrl.nameEnegryLimit = SceneKit.Add<UILabel>(panel + "/InfiniteName");
+		ctrl.nameEnegryForEver = SceneKit.Add<UILabel>(panel + "/PackName");
 		ctrl.enoughEnegryObjsInPurch = SceneKit.Make(panel + "/Infinite");
 		ctrl.black_Enegry = SceneKit.Add<UISprite>(panel + "/Black");
 		ctrl.enegryObjs.SetActive(false);
@@ -312,8 +312,9 @@ static partial class Scenes
 		for (int k = 0; k < 4; k++)
 			map.gnb.uiTexs[k] = SceneKit.Add<UITexture>(guide + "/Black/" + k);
 		map.uisView = SceneKit.Make(UI + "/Shop/Tools").AddComponent<UIScrollView>();
-		map.guidetGParents = new Transform[] { SceneKit.Make(UI + "/Shop/Tools").transform, ctrl.shopButtonObjs.transform };
-		map.shopGuidetParents = new Transform[] { SceneKit.Make(UI + "/Shop").transform, SceneKit.Make(UI + "/Shop/Tools/Grid").transform };
+		// Step 0 of the shop tutorial points at the shop button, the later steps into the shop.
+		map.guidetGParents = new Transform[] { SceneKit.Make(UI + "/Shop/Tools").transform, SceneKit.Make(UI + "/Buttons").transform };
+		map.shopGuidetParents = new Transform[] { ctrl.shopButtonObjs.transform, SceneKit.Make(UI + "/Shop/Tools/Grid").transform };
 		map.levelOne = ctrl.levelButtonPar.GetChild(0);
 		map.topRight = SceneKit.Make(UI + "/Shop/Close").transform;
 		foreach (GameObject hidden in new[] { map.handG, map.handG_Scene, map.guidetG, map.labelAny.gameObject, map.transparentCollider, map.gnb.gameObject })

@@ -27,7 +27,6 @@ public class CSVDataInfo
 	private List<ScoreRule> removeScores;
 	private List<LvlInfo> normalLevels;
 	private List<LvlInfo> bossLevels;
-	private LvlInfo curLevelInfo;
 
 	private CSVDataInfo()
 	{
@@ -110,34 +109,21 @@ public class CSVDataInfo
 	}
 
 	/// <summary>
-	/// The row of the level read last by readNoramlData or readBossData.
-	/// </summary>
-	public LvlInfo CurLevelInfo
-	{
-		get
-		{
-			return curLevelInfo;
-		}
-	}
-
-	/// <summary>
-	/// The normal level CalScore.curLevel: its row, kept as CurLevelInfo.
+	/// The row of the normal level CalScore.curLevel.
 	/// </summary>
 	public LvlInfo readNoramlData()
 	{
 		loadLevels();
-		curLevelInfo = getRow(normalLevels, pathOfLevels);
-		return curLevelInfo;
+		return getRow(normalLevels, pathOfLevels);
 	}
 
 	/// <summary>
-	/// The boss level CalScore.curLevel (the boss number): its row, kept as CurLevelInfo.
+	/// The row of the boss level CalScore.curLevel (the boss number).
 	/// </summary>
 	public LvlInfo readBossData()
 	{
 		loadLevels();
-		curLevelInfo = getRow(bossLevels, pathOfBossLevels);
-		return curLevelInfo;
+		return getRow(bossLevels, pathOfBossLevels);
 	}
 
 	LvlInfo getRow(List<LvlInfo> levels, string path)

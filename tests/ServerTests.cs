@@ -38,7 +38,7 @@ public class ServerTests : IDisposable
 	// The server with the files beside it (or another folder), and the setting pointing at it.
 	void startServer(string dataFolder = null)
 	{
-		server = new Server(dataFolder ?? Path.GetDirectoryName(typeof(Server).Assembly.Location));
+		server = new Server(dataFolder ?? AppDomain.CurrentDomain.BaseDirectory);
 		pointSettingAt(server.Start(0));
 	}
 
@@ -110,7 +110,7 @@ public class ServerTests : IDisposable
 	{
 		string folder = Path.Combine(overlay, "data");
 		Directory.CreateDirectory(folder);
-		string beside = Path.GetDirectoryName(typeof(Server).Assembly.Location);
+		string beside = AppDomain.CurrentDomain.BaseDirectory;
 		foreach (string file in new[] { "GiftCodes.txt", "SevenTasks.txt" })
 			File.Copy(Path.Combine(beside, file), Path.Combine(folder, file));
 		File.WriteAllText(Path.Combine(folder, "Announcements.txt"), announcements);
