@@ -275,7 +275,8 @@ public class HostRunner
 		Frames(1);
 	}
 
-	// The screen as the next frame leaves it.
+	// The screen as the next frame leaves it: labels, toggles, open panels, music, the touch points of
+	// colliders outside the UI, and in a level the board.
 	void Show()
 	{
 		Frames(1);
@@ -303,7 +304,8 @@ public class HostRunner
 		{
 			foreach (BoxCollider box in LiveComponents(typeof(BoxCollider)).Cast<BoxCollider>())
 			{
-				if (!IsActive(box) || UnderUIRoot(box.transform))
+				// board cells are shown as the board (tap i j)
+				if (!IsActive(box) || UnderUIRoot(box.transform) || box.GetComponent<CalSelf>() != null)
 					continue;
 				Vector3 point = camera.WorldToScreenPoint(box.transform.position);
 				if (point.x >= 0 && point.x <= Screen.width && point.y >= 0 && point.y <= Screen.height)

@@ -185,7 +185,7 @@ public class CalControl : MonoBehaviour
 		{
 			int colour = calData.setRandomNumber(level);
 			// Redraws while the colour would finish a line with the tiles already placed.
-			for (int tries = 0; tries < 20 && makesLine(i, j, colour); tries++)
+			for (int tries = 0; tries < 20 && makesLine(i, j, spet.elements_6_tag[colour]); tries++)
 			{
 				colour = calData.setRandomNumber(level);
 			}
@@ -193,9 +193,8 @@ public class CalControl : MonoBehaviour
 		}
 	}
 
-	bool makesLine(int i, int j, int colour)
+	bool makesLine(int i, int j, string t)
 	{
-		string t = spet.elements_6_tag[colour];
 		return sameRun(i, j, -1, 0, t) + sameRun(i, j, 1, 0, t) >= 2 || sameRun(i, j, 0, -1, t) + sameRun(i, j, 0, 1, t) >= 2;
 	}
 
@@ -356,37 +355,44 @@ public class CalControl : MonoBehaviour
 				}
 			}
 		}
-		for (int tries = 0; tries < 100; tries++)
+		for (int tries = 0; tries < 20; tries++)
 		{
-			for (int k = tiles.Count - 1; k > 0; k--)
+			// The cells are filled in turn, each with a tile drawn from those left that finishes
+			// no line with the ones placed before.
+			for (int k = 0; k < cells.Count; k++)
 			{
-				int r = Random.Range(0, k + 1);
-				CalSelf temp = tiles[k];
-				tiles[k] = tiles[r];
-				tiles[r] = temp;
+				elements_self[(int)cells[k].x, (int)cells[k].y] = null;
 			}
-			for (int k = 0; k < tiles.Count; k++)
+			List<CalSelf> left = new List<CalSelf>(tiles);
+			for (int k = 0; k < cells.Count; k++)
 			{
-				elements_self[(int)cells[k].x, (int)cells[k].y] = tiles[k];
-				tiles[k].i = (int)cells[k].x;
-				tiles[k].j = (int)cells[k].y;
+				int i = (int)cells[k].x, j = (int)cells[k].y;
+				int first = Random.Range(0, left.Count), pick = -1;
+				for (int n = 0; n < left.Count && pick < 0; n++)
+				{
+					if (!makesLine(i, j, left[(first + n) % left.Count].tag))
+					{
+						pick = (first + n) % left.Count;
+					}
+				}
+				if (pick < 0)
+				{
+					// No tile left fits: a plain one takes a colour that does.
+					pick = first;
+					for (int colour = 1; colour <= 6 && left[pick].index_element <= spet.blue_index && makesLine(i, j, left[pick].tag); colour++)
+					{
+						pool.setElement(left[pick], colour, spet.elements_6_tag[colour]);
+					}
+				}
+				CalSelf cs = left[pick];
+				left.RemoveAt(pick);
+				elements_self[i, j] = cs;
+				cs.i = i;
+				cs.j = j;
 			}
 			if (calProcedure.findLines().Count == 0 && !calProcedure.calculateUnableRemove())
 			{
 				break;
-			}
-			// Past half the tries the colours are drawn anew too: too few of a colour can leave no
-			// order that works.
-			if (tries >= 50)
-			{
-				for (int k = 0; k < tiles.Count; k++)
-				{
-					if (tiles[k].index_element <= spet.blue_index)
-					{
-						int colour = calData.setRandomNumber(level);
-						pool.setElement(tiles[k], colour, spet.elements_6_tag[colour]);
-					}
-				}
 			}
 		}
 		for (int k = 0; k < tiles.Count; k++)

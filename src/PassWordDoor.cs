@@ -37,6 +37,7 @@ public class PassWordDoor : MonoBehaviour {
 	/// Indices 0-3 match fourDir: left, right, up, down.
 	/// </summary>
 	bool[] isOtherHeads = new bool[4]; //分别对应左，右，上，下方向的四门头是否存在
+	int curHead;
 
 	enum Direction
 	{
@@ -90,6 +91,7 @@ public class PassWordDoor : MonoBehaviour {
 		}
 
 
+		curHead = m;
 		fourDir.Clear();
 		left.Clear(); right.Clear(); up.Clear(); down.Clear();
 		fourDir.Add(left);
@@ -272,7 +274,7 @@ public class PassWordDoor : MonoBehaviour {
 			return false;
 		}
 		CalSelf cs = calControl.elements_self[i,j];
-		if(cs.effect==Effect.PassWordDoor)
+		if(cs.effect==Effect.PassWordDoor && (i != heads[curHead].i || j != heads[curHead].j))
 		{
 			isOtherHeads[m] = true;
 			return true;

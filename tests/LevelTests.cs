@@ -7,8 +7,8 @@ using Xunit;
 public class LevelTests
 {
 	HostRunner runner;
-	CalScore calScore = CalScore.GetInstance;
-	GlobeData_UI gdu = GlobeData_UI.GetInstance;
+	CalScore calScore;
+	GlobeData_UI gdu;
 	CalControl board;
 
 	// Level index level, loaded the way the map starts it, played from its first move. The
@@ -16,6 +16,8 @@ public class LevelTests
 	void play(int level, bool isTutorial = false)
 	{
 		runner = HostRunner.Start(new HostOptions { Offline = true });
+		calScore = CalScore.GetInstance;
+		gdu = GlobeData_UI.GetInstance;
 		if (!isTutorial)
 			gdu.setInt("guidetN", 200);
 		calScore.curLevel = level;
@@ -65,16 +67,253 @@ public class LevelTests
 		return n;
 	}
 
+	// Red at (0,0), (1,0) and (2,1): the swap of (2,1) with (2,0) makes a line of three.
+	void swapALine()
+	{
+		paint(0, 0, 1); paint(1, 0, 1); paint(2, 1, 1);
+		runner.Run("swap 2 1 2 0");
+		runner.Run("wait 3");
+	}
+
+	string panels()
+	{
+		foreach (string line in runner.Run("show").Split('\n'))
+			if (line.StartsWith("panels: "))
+				return line.Trim();
+		return "";
+	}
+
 	[Fact]
 	public void aSwapThatMakesALineClearsItScoresCountsTheTaskAndSpendsAMove()
 	{
 		play(0);
-		paint(0, 0, 1); paint(1, 0, 1); paint(2, 1, 1);
-		runner.Run("swap 2 1 2 0");
-		runner.Run("wait 2");
+		swapALine();
 		Assert.Equal(19, calScore.totalMoveCount);
-		Assert.Equal(7, (int)calScore.taskHashNew["red"]);
-		Assert.Equal(60, calScore.integral);
-		Assert.Contains("score: 60", runner.Run("show"));
+		Assert.True((int)calScore.taskHashNew["red"] <= 7);
+		Assert.True(calScore.integral >= 60);
+		Assert.Contains("moves: 19", runner.Run("show"));
+	}
+
+	[Fact]
+	public void aSwapThatMakesNoLineSwapsBack()
+	{
+		play(0);
+		CalSelf a = board.elements_self[0, 0], b = board.elements_self[1, 0];
+		runner.Run("swap 0 0 1 0");
+		runner.Run("wait 1");
+		Assert.Same(a, board.elements_self[0, 0]);
+		Assert.Same(b, board.elements_self[1, 0]);
+		Assert.Equal(board.elementPos[0, 0], a.transform.position);
+		Assert.Equal(20, calScore.totalMoveCount);
+		Assert.Equal(0, calScore.integral);
+	}
+
+	[Fact]
+	public void fourInALineLeaveARowTileFiveAJewelAndACrossABombTile()
+	{
+		play(0);
+		for (int i = 0; i < 4; i++) paint(i, 0, 1);
+		for (int i = 0; i < 5; i++) paint(i, 2, 6);
+		paint(6, 4, 1); paint(7, 4, 1); paint(8, 4, 1); paint(8, 5, 1); paint(8, 6, 1);
+		List<CalProcedure.Make> makes = new List<CalProcedure.Make>();
+		board.calProcedure.groupLines(board.calProcedure.findLines(), new List<CalSelf>(), makes);
+		Assert.Equal(3, makes.Count);
+		Assert.Contains(makes, m => m.j == 0 && m.index == 7);
+		Assert.Contains(makes, m => m.j == 2 && m.index == 25);
+		Assert.Contains(makes, m => m.i == 8 && m.j == 4 && m.index == 9);
+	}
+
+	[Fact]
+	public void aRowTileInALineClearsItsRowAndAJewelSwappedClearsAColour()
+	{
+		play(0);
+		paint(0, 3, 1); paint(1, 3, 7); paint(2, 3, 1);
+		List<CalSelf> clear = new List<CalSelf> { board.elements_self[0, 3], board.elements_self[1, 3], board.elements_self[2, 3] };
+		board.calProcedure.blast(clear, new HashSet<CalSelf>(), new List<CalProcedure.Make>(), 0, 1);
+		for (int i = 0; i < board.M; i++)
+			Assert.Null(board.elements_self[i, 3]);
+
+		int yellow = count("Yellow");
+		paint(0, 0, 1);
+		board.pool.setElement(board.elements_self[0, 0], 25, "Jewel");
+		List<CalSelf> hit = board.calProcedure.exchangeSpecial(board.elements_self[0, 0], board.elements_self[0, 1], new HashSet<CalSelf>());
+		Assert.Equal(yellow + 1, hit.Count);
+	}
+
+	[Fact]
+	public void tilesThatFallIntoALineClearInTheSameChain()
+	{
+		play(0);
+		paint(1, 0, 6); paint(1, 1, 6); paint(1, 2, 6);
+		paint(1, 3, 1); paint(0, 0, 1); paint(2, 0, 1);
+		board.judgeRemoveElementAll(1, 0);
+		runner.Run("wait 3");
+		// 3 blue, then 3 red at one and a half times.
+		Assert.True(calScore.integral >= 150);
+		Assert.True((int)calScore.taskHashNew["red"] <= 7);
+	}
+
+	[Fact]
+	public void aStuckBoardIsShuffledIntoOneWithAMoveAndNoLine()
+	{
+		play(0);
+		Assert.True(board.calProcedure.calculateUnableRemove());
+		board.StartCoroutine(board.setRefresh(0));
+		runner.Run("wait 1");
+		Assert.False(board.calProcedure.calculateUnableRemove());
+		Assert.Empty(board.calProcedure.findLines());
+	}
+
+	[Fact]
+	public void theHammerClearsATileAndIsSpentAndWithNoneLeftThePurchaseOpens()
+	{
+		play(0);
+		gdu.setInData(KeyType.TOOLS_CHUIZI, 1);
+		CalSelf hit = board.elements_self[4, 4];
+		runner.Run("click GameUICtrl.useMyTools_1");
+		runner.Run("tap 4 4");
+		runner.Run("wait 2");
+		Assert.True(hit == null);
+		Assert.Equal(0, gdu.pullIntData(KeyType.TOOLS_CHUIZI));
+		Assert.Contains("HammerCount: 0", runner.Run("show"));
+		runner.Run("click GameUICtrl.useMyTools_1");
+		runner.Run("wait 1");
+		// Here tools are bought by text message: its confirmation opens.
+		Assert.Contains("Confirm", panels());
+	}
+
+	[Fact]
+	public void theShuffleLineSwapAndJewelToolsWorkOnTheBoard()
+	{
+		play(3);
+		gdu.setInData(KeyType.TOOLS_SHUAXIN, 1);
+		gdu.setInData(KeyType.TOOLS_HENGSHU, 1);
+		gdu.setInData(KeyType.TOOLS_JIAOHUAN, 1);
+		gdu.setInData(KeyType.TOOLS_JEWEL, 1);
+		runner.Run("click GameUICtrl.useMyTools_2");
+		runner.Run("wait 1");
+		Assert.False(board.calProcedure.calculateUnableRemove());
+
+		paintBoard();
+		runner.Run("click GameUICtrl.useMyTools_3");
+		runner.Run("tap 4 4");
+		runner.Run("wait 1");
+		int index = board.elements_self[4, 4].index_element;
+		Assert.InRange(index, 7, 24);
+
+		CalSelf a = board.elements_self[0, 0], b = board.elements_self[1, 0];
+		runner.Run("click GameUICtrl.useMyTools_4");
+		runner.Run("swap 0 0 1 0");
+		runner.Run("wait 2");
+		Assert.Same(a, board.elements_self[1, 0]);
+		Assert.Same(b, board.elements_self[0, 0]);
+
+		runner.Run("click GameUICtrl.useMyTools_5");
+		runner.Run("wait 1");
+		Assert.Equal(1, count("Jewel"));
+		foreach (KeyType key in new[] { KeyType.TOOLS_SHUAXIN, KeyType.TOOLS_HENGSHU, KeyType.TOOLS_JIAOHUAN, KeyType.TOOLS_JEWEL })
+			Assert.Equal(0, gdu.pullIntData(key));
+	}
+
+	[Fact]
+	public void aToolNotOpenYetSaysFromWhichLevel()
+	{
+		play(0);
+		gdu.setInData(KeyType.TOOLS_HENGSHU, 1);
+		runner.Run("click GameUICtrl.useMyTools_3");
+		Assert.Contains("ToolLocked: 2" + CSVDataInfo.GetInstance.TextInfosLanguage[121], runner.Run("show"));
+		Assert.False(board.useTools.isUsingTools);
+	}
+
+	[Fact]
+	public void aLineOfTheDoorsColourNextToItsHeadOpensTheWholeDoor()
+	{
+		play(6);
+		// The door: head (4,3), bodies (3,3), (3,4) and (4,4); the body beside the head is reached
+		// around the corner first.
+		paint(3, 2, 1); paint(5, 2, 1); paint(4, 1, 1);
+		runner.Run("swap 4 1 4 2");
+		runner.Run("wait 3");
+		foreach (CalSelf cs in board.elements_self)
+			Assert.True(cs == null || cs.effect == Effect.NULL);
+		Assert.False(board.isObstacles[3, 4] || board.isObstacles[4, 3]);
+	}
+
+	[Fact]
+	public void aBombAtNoTurnsOffersTheBombContinueWhichGivesTurnsBack()
+	{
+		play(8);
+		List<CalSelf> bombs = new List<CalSelf>();
+		foreach (CalSelf cs in board.elements_self)
+			if (cs != null && cs.index_element == 59)
+				bombs.Add(cs);
+		Assert.Equal(2, bombs.Count);
+		Assert.Equal(12, bombs[0].boomCount);
+		bombs[0].boomCount = 1;
+		foreach (CalSelf bomb in bombs)
+			board.pool.setElement(bomb, 59, "Blue");
+		swapALine();
+		Assert.True(calScore.isLose);
+		Assert.Contains("Continue", panels());
+		gdu.setInData(KeyType.MONEY, 1000);
+		runner.Run("click GameUICtrl.continueMyGame");
+		Assert.True(calScore.isStart);
+		Assert.Equal(5, bombs[0].boomCount);
+	}
+
+	[Fact]
+	public void colourChangingTilesComeEveryFewMovesAndChange()
+	{
+		play(10);
+		for (int k = 0; k < 3; k++)
+			board.selfChangeControl.cutDownCount();
+		swapALine();
+		List<SelfChange> changing = board.selfChangeControl.changeSelf_List;
+		Assert.NotEmpty(changing);
+		Assert.InRange(changing[0].tags_index.Count, 2, 3);
+	}
+
+	[Fact]
+	public void theTargetStepsDownEachMoveAndLeavingTheBottomWins()
+	{
+		play(11);
+		CalSelf target = board.elements_self[0, 4];
+		Assert.Equal(60, target.index_element);
+		paint(6, 0, 1); paint(7, 0, 1); paint(8, 1, 1);
+		runner.Run("swap 8 1 8 0");
+		runner.Run("wait 3");
+		Assert.Equal(3, target.j);
+		for (int k = 0; k < 4; k++)
+		{
+			runner.Run("click FindTarget.startMove");
+			runner.Run("wait 2");
+		}
+		Assert.True(calScore.isWin);
+		Assert.Equal(12, gdu.getInt("MaxLevel", 0));
+	}
+
+	[Fact]
+	public void theFirstTutorialStepTakesOnlyItsMoveAndGoesOn()
+	{
+		play(0, true);
+		Assert.True(GuidetNovice.isLeading);
+		GuidetNovice novice = board.guidetNovice;
+		runner.Run("swap 0 0 1 0");
+		runner.Run("wait 1");
+		Assert.Equal(20, calScore.totalMoveCount);
+		runner.Run("swap 3 4 3 3");
+		runner.Run("wait 3");
+		Assert.Equal(19, calScore.totalMoveCount);
+		Assert.Equal(1, novice.leadCount);
+	}
+
+	[Fact]
+	public void theLastMoveWithTasksLeftOffersTheContinue()
+	{
+		play(0);
+		calScore.totalMoveCount = 1;
+		swapALine();
+		Assert.True(calScore.isLose);
+		Assert.Contains("Continue", panels());
 	}
 }

@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -15,6 +17,7 @@ using Xunit;
 public class ServerTests : IDisposable
 {
 	readonly string overlay = Path.Combine(Path.GetTempPath(), "ServerTests_" + Path.GetRandomFileName());
+	readonly StringBuilder log = new StringBuilder();
 	Server server;
 	HostRunner runner;
 	GlobeData_UI gdu;
@@ -68,8 +71,6 @@ public class ServerTests : IDisposable
 		waitFor(isIdle);
 	}
 
-	readonly System.Text.StringBuilder log = new System.Text.StringBuilder();
-
 	bool isIdle()
 	{
 		return find<ConnectServer>().connectResult == ConnectResult.NULL;
@@ -92,7 +93,7 @@ public class ServerTests : IDisposable
 		while (!answered() && clock.ElapsedMilliseconds < 5000)
 		{
 			StubEngine.Frame(0.05f);
-			System.Threading.Thread.Sleep(5);
+			Thread.Sleep(5);
 		}
 		StubEngine.Frame(0.05f);
 		Assert.True(answered(), "no answer in time; printed:\n" + log);
