@@ -89,9 +89,17 @@ public class HostRunner
 		for (int k = 0; k < count && !Ended; k++)
 		{
 			StubEngine.Frame(1f / FramesPerSecond);
+			// The server answers on its own thread in real time: game time waits for it (5 s at most).
+			for (int waited = 0; waited < 500 && Connecting(); waited++)
+				System.Threading.Thread.Sleep(10);
 			if (StubEngine.QuitRequested)
 				Ended = true;
 		}
+	}
+
+	static bool Connecting()
+	{
+		return StubEngine.AllObjects().Any(o => o.GetComponent<ConnectServer>() != null && o.GetComponent<ConnectServer>().connectResult == ConnectResult.CONNECTING);
 	}
 
 	// Runs one command line; returns what was printed meanwhile.
@@ -283,7 +291,7 @@ public class HostRunner
 		Print("scene: " + Application.loadedLevelName);
 		foreach (UILabel label in LiveComponents(typeof(UILabel)).Cast<UILabel>())
 		{
-			if (IsActive(label) && !string.IsNullOrEmpty(label.text))
+			if (IsActive(label) && label.alpha > 0 && !string.IsNullOrEmpty(label.text))
 				Print(label.gameObject.name + ": " + label.text.Replace("\n", " / "));
 		}
 		foreach (UIToggle toggle in LiveComponents(typeof(UIToggle)).Cast<UIToggle>())

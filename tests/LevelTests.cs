@@ -67,11 +67,11 @@ public class LevelTests
 		return n;
 	}
 
-	// Red at (0,0), (1,0) and (2,1): the swap of (2,1) with (2,0) makes a line of three.
-	void swapALine()
+	// Red at (0,row), (1,row) and (2,row+1): the swap of (2,row+1) with (2,row) makes a line.
+	void swapALine(int row = 0)
 	{
-		paint(0, 0, 1); paint(1, 0, 1); paint(2, 1, 1);
-		runner.Run("swap 2 1 2 0");
+		paint(0, row, 1); paint(1, row, 1); paint(2, row + 1, 1);
+		runner.Run("swap 2 " + (row + 1) + " 2 " + row);
 		runner.Run("wait 3");
 	}
 
@@ -252,7 +252,10 @@ public class LevelTests
 		bombs[0].boomCount = 1;
 		foreach (CalSelf bomb in bombs)
 			board.pool.setElement(bomb, 59, "Blue");
-		swapALine();
+		int row = 0;
+		while (bombs.Exists(bomb => bomb.i <= 2 && (bomb.j == row || bomb.j == row + 1)))
+			row++;
+		swapALine(row);
 		Assert.True(calScore.isLose);
 		Assert.Contains("Continue", panels());
 		gdu.setInData(KeyType.MONEY, 1000);
