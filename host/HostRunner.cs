@@ -156,6 +156,13 @@ public class HostRunner
 			Print("no " + target.Substring(0, target.LastIndexOf('.')) + " in the scene");
 			return;
 		}
+		// a button whose collider is off takes no press (locked levels)
+		Collider button = behaviour.GetComponent<Collider>();
+		if (button != null && !button.enabled)
+		{
+			Print(behaviour.gameObject.name + " does not take the press");
+			return;
+		}
 		string[] values = args.Skip(1).ToArray();
 		MethodInfo method = null;
 		object[] parameters = null;
@@ -313,7 +320,7 @@ public class HostRunner
 			foreach (BoxCollider box in LiveComponents(typeof(BoxCollider)).Cast<BoxCollider>())
 			{
 				// board cells are shown as the board (tap i j)
-				if (!IsActive(box) || UnderUIRoot(box.transform) || box.GetComponent<CalSelf>() != null)
+				if (!IsActive(box) || !box.enabled || UnderUIRoot(box.transform) || box.GetComponent<CalSelf>() != null)
 					continue;
 				Vector3 point = camera.WorldToScreenPoint(box.transform.position);
 				if (point.x >= 0 && point.x <= Screen.width && point.y >= 0 && point.y <= Screen.height)
