@@ -72,6 +72,7 @@ public class CutDownTheTime : MonoBehaviour {
 	/// 停止倒计时 from script
 	/// </summary>
 	public void stopCutTime(){
+		CancelInvoke ("waitForStart");
 		StopCoroutine ("startCutDownTime");
 	}
 

@@ -2400,9 +2400,8 @@ public class GameUICtrl : MonoBehaviour
 		if (isContinuePurchse && isCloseCashTabsOwn)
 		{
 			// This is only re-run after the cash panel was closed by the player, and only for a
-			// purchase that failed for lack of money. It compares money against timesPrice even in
-			// step or bomb mode.
-			if (timesPrice <= mGoDa.pullIntData(KeyType.MONEY))
+			// purchase that failed for lack of money.
+			if ((isBoom ? stepOfBoomPrice : calScore.isTime ? timesPrice : stepsPrice) <= mGoDa.pullIntData(KeyType.MONEY))
 			{
 				continueMyGame();
 			}

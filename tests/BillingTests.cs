@@ -27,6 +27,27 @@ public class BillingTests : IDisposable
 		runner.Run("wait 1");
 	}
 
+	// The first level, loaded the way the map starts it (its tutorial marked as seen).
+	CalScore openTheLevel()
+	{
+		runner = HostRunner.Start(new HostOptions { Offline = true });
+		gdu = GlobeData_UI.GetInstance;
+		gdu.setInt("guidetN", 200);
+		CalScore calScore = CalScore.GetInstance;
+		calScore.curLevel = 0;
+		Application.LoadLevel("xiao3");
+		runner.Run("wait 5");
+		return calScore;
+	}
+
+	// The moves are used up with tasks left: the level's own check offers the continue.
+	void runOutOfMoves(CalScore calScore)
+	{
+		calScore.totalMoveCount = 0;
+		calScore.calCondition.checkTask();
+		runner.Run("wait 1");
+	}
+
 	int[] goods()
 	{
 		return Enumerable.Range(0, 8).Select(k => gdu.pullIntData((KeyType)k)).ToArray();
@@ -76,5 +97,50 @@ public class BillingTests : IDisposable
 		Assert.Equal(before, goods());
 		Assert.False(SendPackage.sp.receiveToolsObj.activeSelf);
 		Assert.True(gdu.UICtrl.goStartGameTab.activeSelf);
+	}
+
+	[Fact]
+	public void aToolBoughtByTextMessageInALevelGrantsThatToolWhenPaid()
+	{
+		openTheLevel();
+		int[] before = goods();
+		runner.Run("click GameUICtrl.useMyTools_1");
+		NewBuyTools confirm = SendPackage.sp.nbt;
+		Assert.Contains("信息费3元", confirm.conntextLable.text);
+
+		DeviceStandIn.AnswerPaidForTest(true);
+		string printed = runner.Run("click BuyTools/NewBuyTools.askTools");
+		before[(int)KeyType.TOOLS_CHUIZI] += 1;
+		Assert.Equal(before, goods());
+		Assert.False(confirm.toolsBuyGobj.activeSelf);
+		Assert.DoesNotContain("Exception", printed);
+	}
+
+	[Fact]
+	public void theContinueBoughtByTextMessageGivesTheMovesBackWhenPaid()
+	{
+		CalScore calScore = openTheLevel();
+		int[] before = goods();
+		runOutOfMoves(calScore);
+		Assert.True(calScore.isLose);
+
+		DeviceStandIn.AnswerPaidForTest(true);
+		runner.Run("click GameUICtrl.PayForLoseGetContinue");
+		Assert.Equal(gdu.StepAndTimesInformation[0].stepAddNums, calScore.totalMoveCount);
+		Assert.False(calScore.isLose);
+		Assert.True(calScore.isStart);
+		Assert.False(calScore.gameUICtrl.purchseBefor.activeSelf);
+		Assert.Equal(before, goods());
+	}
+
+	[Fact]
+	public void aLevelPlayedAndLostIsRecordedByDataEye()
+	{
+		DCAgent.Recorded.Clear();
+		CalScore calScore = openTheLevel();
+		runOutOfMoves(calScore);
+		runner.Run("wait 8");
+		Assert.Contains("DCLevels.begin 1 攻关1", DCAgent.Recorded);
+		Assert.Contains("DCLevels.fail 攻关1 任务未完成", DCAgent.Recorded);
 	}
 }

@@ -268,9 +268,14 @@ public class LevelTests
 	public void colourChangingTilesComeEveryFewMovesAndChange()
 	{
 		play(10);
+		Assert.Equal(new[] { 2, 3, 3, 2 }, calScore.task_changeSelf_int);
 		for (int k = 0; k < 3; k++)
 			board.selfChangeControl.cutDownCount();
-		swapALine();
+		paint(0, 0, 1); paint(1, 0, 1); paint(2, 1, 1);
+		runner.Run("swap 2 1 2 0");
+		runner.Run("wait 0.8");
+		// Two of the tiles that fell in are changing ones, before their first change.
+		Assert.False(board.selfChangeControl.isProduce);
 		List<SelfChange> changing = board.selfChangeControl.changeSelf_List;
 		Assert.NotEmpty(changing);
 		Assert.InRange(changing[0].tags_index.Count, 2, 3);
@@ -305,7 +310,7 @@ public class LevelTests
 		runner.Run("wait 1");
 		Assert.Equal(20, calScore.totalMoveCount);
 		runner.Run("swap 3 4 3 3");
-		runner.Run("wait 3");
+		runner.Run("wait 6");
 		Assert.Equal(19, calScore.totalMoveCount);
 		Assert.Equal(1, novice.leadCount);
 	}
@@ -318,5 +323,70 @@ public class LevelTests
 		swapALine();
 		Assert.True(calScore.isLose);
 		Assert.Contains("Continue", panels());
+	}
+
+	[Fact]
+	public void finishingTheTasksWinsWithStarsAndOpensTheNextLevel()
+	{
+		play(0);
+		calScore.taskHashNew["red"] = 1;
+		swapALine();
+		Assert.True(calScore.isWin);
+		Assert.Equal(1, gdu.getInt("MaxLevel", 0));
+		Assert.True(gdu.StarsInSignleLevel[0] >= 1);
+		Assert.True(gdu.ScoreInSignleLevel[0] >= 60);
+		runner.Run("wait 2");
+		string shown = runner.Run("show");
+		Assert.True(shown.Contains("Level(Clone): 1"), shown);
+	}
+
+	[Fact]
+	public void theContinueOfferCountsDownToTheLosePanelWhenLeftAlone()
+	{
+		play(0);
+		calScore.totalMoveCount = 1;
+		swapALine();
+		Assert.Contains("Countdown: 5", runner.Run("show"));
+		runner.Run("wait 9");
+		Assert.False(calScore.gameUICtrl.purchseBefor.activeSelf);
+		Assert.True(calScore.gameUICtrl.lose.activeInHierarchy);
+	}
+
+	[Fact]
+	public void buyingMovesGoesOnAndTooFewCoinsOpensTheCoinTip()
+	{
+		play(0);
+		calScore.totalMoveCount = 1;
+		swapALine();
+		gdu.setInData(KeyType.MONEY, 0);
+		runner.Run("click GameUICtrl.continueMyGame");
+		runner.Run("wait 1");
+		Assert.Contains("NotEnoughCoins", panels());
+		Assert.False(calScore.isStart);
+		gdu.setInData(KeyType.MONEY, 1000);
+		runner.Run("click GameUICtrl.continueMyGame");
+		Assert.True(calScore.isStart);
+		Assert.Equal(gdu.StepAndTimesInformation[0].stepAddNums, calScore.totalMoveCount);
+		Assert.Equal(1000 - gdu.StepAndTimesInformation[0].stepPrice, gdu.pullIntData(KeyType.MONEY));
+	}
+
+	[Fact]
+	public void pauseStopsTheMovesAndQuittingToTheMapSpendsEnergy()
+	{
+		play(0);
+		runner.Run("click GameUICtrl.stopTheGame");
+		runner.Run("wait 1");
+		paint(0, 0, 1); paint(1, 0, 1); paint(2, 1, 1);
+		runner.Run("swap 2 1 2 0");
+		Assert.Equal(20, calScore.totalMoveCount);
+		runner.Run("click GameUICtrl.endStopTheGame");
+		runner.Run("swap 2 1 2 0");
+		runner.Run("wait 3");
+		Assert.Equal(19, calScore.totalMoveCount);
+		int energy = gdu.pullIntData(KeyType.ENERGY);
+		runner.Run("click GameUICtrl.endGame");
+		runner.Run("wait 3");
+		Assert.Equal(energy - 1, gdu.pullIntData(KeyType.ENERGY));
+		Assert.Equal("LevelSelectMap", Application.loadedLevelName);
 	}
 }
