@@ -338,8 +338,22 @@ static partial class Scenes
 		send.newPP = newbie;
 		send.nbt = BuyConfirm(packages + "/BuyTools");
 		send.nbtM = BuyConfirm(packages + "/BuyCoins");
-		foreach (GameObject panel in new[] { send.firstGameObj, send.backGameObj, send.receiveToolsObj, send.tuhaoObj, send.energyObj })
-			panel.SetActive(false);
+		foreach (string name in new[] { "FirstCharge", "Lucky", "NewbieTools", "Tuhao", "LevelRush" })
+		{
+			AddPackageLabels(packages + "/" + name);
+			SceneKit.Make(packages + "/" + name).SetActive(false);
+		}
+	}
+
+	// A package panel's text (the scene's wording, "领取礼包") and its OK button's label, which
+	// PackageLabel puts in the operator's words and ShowPackageContext may clear.
+	public static void AddPackageLabels(string path)
+	{
+		PackageLabel words = SceneKit.Add<PackageLabel>(path);
+		words.connextLabel = SceneKit.Add<UILabel>(path + "/Words");
+		words.connextLabel.text = "领取礼包";
+		words.buttonLabel = SceneKit.Add<UILabel>(path + "/OK/Label");
+		words.connextLabel.gameObject.AddComponent<ShowPackageContext>().label = words.connextLabel;
 	}
 
 	static NewBuyTools BuyConfirm(string path)
