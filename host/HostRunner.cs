@@ -350,12 +350,35 @@ public class HostRunner
 				}
 				Print(row.ToString());
 			}
+			string[] pieces = elements.Cast<CalSelf>().Where(e => e != null && PieceName(e) != null)
+				.Select(e => e.i + "," + e.j + " " + PieceName(e)).ToArray();
+			if (pieces.Length > 0)
+				Print("pieces: " + string.Join("; ", pieces));
 		}
 		CalScore calScore = CalScore.GetInstance;
 		Print(calScore.isTime ? "time: " + calScore.totalTime : "moves: " + calScore.totalMoveCount);
 		Print("score: " + calScore.integral);
 		if (calScore.taskHashNew.Count > 0)
 			Print("tasks: " + string.Join(", ", calScore.taskHashNew.Keys.Cast<object>().Select(key => key + " " + calScore.taskHashNew[key]).ToArray()));
+	}
+
+	// The level's own pieces by SpecialDataInfo's indices; a plain tile has none.
+	static string PieceName(CalSelf element)
+	{
+		int index = element.index_element;
+		if (index >= 7 && index <= 24)
+			return element.tag + new[] { " row", " column", " bomb" }[(index - 7) % 3];
+		if (index == 25)
+			return "jewel";
+		if (index == 59)
+			return "bomb " + element.boomCount + " turns";
+		if (index == 60)
+			return "target";
+		if (index == 71)
+			return "door body";
+		if (index > 71 && index <= 78)
+			return element.tag + " door head";
+		return element.GetComponent<SelfChange>() != null ? element.tag + " changing" : null;
 	}
 
 	static bool UnderUIRoot(Transform transform)
