@@ -306,7 +306,11 @@ public class HostRunner
 			if (IsActive(toggle))
 				Print(toggle.gameObject.name + ": " + (toggle.value ? "[x]" : "[ ]"));
 		}
-		string[] panels = SceneKit.Panels.Where(panel => panel != null && panel.activeInHierarchy).Select(panel => panel.name).ToArray();
+		// a panel the game copies with Instantiate shows as its copy, "Name(Clone)"
+		HashSet<string> panelNames = new HashSet<string>(SceneKit.Panels.Where(panel => panel != null).Select(panel => panel.name + "(Clone)"));
+		string[] panels = SceneKit.Panels.Where(panel => panel != null && panel.activeInHierarchy)
+			.Concat(StubEngine.AllObjects().Where(copy => copy.activeInHierarchy && panelNames.Contains(copy.name)))
+			.Select(panel => panel.name).ToArray();
 		if (panels.Length > 0)
 			Print("panels: " + string.Join(", ", panels));
 		foreach (AudioSource source in LiveComponents(typeof(AudioSource)).Cast<AudioSource>())
