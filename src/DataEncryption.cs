@@ -17,18 +17,7 @@ public class DataEncryption
 		{
 			return string.Empty;
 		}
-		byte[] keyBytes = getKeyBytes(encryptKey);
-		byte[] inputBytes = Encoding.UTF8.GetBytes(encryptString);
-		using (DESCryptoServiceProvider des = new DESCryptoServiceProvider())
-		using (MemoryStream ms = new MemoryStream())
-		{
-			using (CryptoStream cs = new CryptoStream(ms, des.CreateEncryptor(keyBytes, keyBytes), CryptoStreamMode.Write))
-			{
-				cs.Write(inputBytes, 0, inputBytes.Length);
-				cs.FlushFinalBlock();
-			}
-			return Convert.ToBase64String(ms.ToArray());
-		}
+		return Convert.ToBase64String(runDES(Encoding.UTF8.GetBytes(encryptString), encryptKey, true));
 	}
 
 	/// <summary>
@@ -41,20 +30,9 @@ public class DataEncryption
 		{
 			return string.Empty;
 		}
-		byte[] keyBytes = getKeyBytes(decryptKey);
 		try
 		{
-			byte[] inputBytes = Convert.FromBase64String(decryptString);
-			using (DESCryptoServiceProvider des = new DESCryptoServiceProvider())
-			using (MemoryStream ms = new MemoryStream())
-			{
-				using (CryptoStream cs = new CryptoStream(ms, des.CreateDecryptor(keyBytes, keyBytes), CryptoStreamMode.Write))
-				{
-					cs.Write(inputBytes, 0, inputBytes.Length);
-					cs.FlushFinalBlock();
-				}
-				return Encoding.UTF8.GetString(ms.ToArray());
-			}
+			return Encoding.UTF8.GetString(runDES(Convert.FromBase64String(decryptString), decryptKey, false));
 		}
 		catch (FormatException)
 		{
@@ -80,6 +58,22 @@ public class DataEncryption
 				sb.Append(hash[i].ToString("x2"));
 			}
 			return sb.ToString().Substring(8, 16);
+		}
+	}
+
+	static byte[] runDES(byte[] input, string key, bool encrypt)
+	{
+		byte[] keyBytes = getKeyBytes(key);
+		using (DESCryptoServiceProvider des = new DESCryptoServiceProvider())
+		using (MemoryStream ms = new MemoryStream())
+		{
+			ICryptoTransform transform = encrypt ? des.CreateEncryptor(keyBytes, keyBytes) : des.CreateDecryptor(keyBytes, keyBytes);
+			using (CryptoStream cs = new CryptoStream(ms, transform, CryptoStreamMode.Write))
+			{
+				cs.Write(input, 0, input.Length);
+				cs.FlushFinalBlock();
+			}
+			return ms.ToArray();
 		}
 	}
 

@@ -1,10 +1,8 @@
 /// <summary>
-/// The gift packages of SendPackage: 1 first charge, 2 newbie tools, 3 lucky, 4 revive.
+/// The gift packages whose receipt SendPackage.judgeIsReceivePackage tells: 1 first charge, 3 lucky.
 /// </summary>
 public enum PackageType
 {
 	PACKAGE1,
-	PACKAGE2,
-	PACKAGE3,
-	PACKAGE4
+	PACKAGE3
 }

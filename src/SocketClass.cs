@@ -90,65 +90,36 @@ public class SocketClass
                 connect();
                 break;
             case ConnectType.SIGN:
-                SignInfo si = null;
-                try
-                {
-                    si = messageReceive.getSignInfo(request(opCode_Sign, messageSend.setSignInfo(version, actorFlag)));
-                }
-                catch (Exception e)
-                {
-                    Debug.Log("sign failed : " + e.Message);
-                }
-                signEvent(si);
+                signEvent(ask("sign", () => messageReceive.getSignInfo(request(opCode_Sign, messageSend.setSignInfo(version, actorFlag)))));
                 break;
             case ConnectType.CODE:
-                CodeInfo ci = null;
-                try
-                {
-                    ci = messageReceive.getCodeInfo(request(opCode_Code, messageSend.setCodeInfo(version, actorFlag, code)));
-                }
-                catch (Exception e)
-                {
-                    Debug.Log("code failed : " + e.Message);
-                }
-                codeEvent(ci);
+                codeEvent(ask("code", () => messageReceive.getCodeInfo(request(opCode_Code, messageSend.setCodeInfo(version, actorFlag, code)))));
                 break;
             case ConnectType.TASK:
-                TaskInfo ti = null;
-                try
-                {
-                    ti = messageReceive.getTaskInfo(request(opCode_Task, messageSend.setTaskInfo(version, actorFlag)));
-                }
-                catch (Exception e)
-                {
-                    Debug.Log("task failed : " + e.Message);
-                }
-                taskEvent(ti);
+                taskEvent(ask("task", () => messageReceive.getTaskInfo(request(opCode_Task, messageSend.setTaskInfo(version, actorFlag)))));
                 break;
             case ConnectType.TASKTODAY:
-                TaskTodayInfo tti = null;
-                try
-                {
-                    tti = messageReceive.getTaskTodayInfo(request(opCode_TaskToday, messageSend.setTaskTodayInfo(version, actorFlag, taskId)));
-                }
-                catch (Exception e)
-                {
-                    Debug.Log("task today failed : " + e.Message);
-                }
-                taskTodayEvent(tti);
+                taskTodayEvent(ask("task today", () => messageReceive.getTaskTodayInfo(request(opCode_TaskToday, messageSend.setTaskTodayInfo(version, actorFlag, taskId)))));
                 break;
             case ConnectType.ANNOUNCEMENT:
-                AnnouncementInfo ai = null;
-                try
-                {
-                    ai = messageReceive.getAnnouncementInfo(request(opCode_Announcement, messageSend.setAnnouncementInfo(version)));
-                }
-                catch (Exception e)
-                {
-                    Debug.Log("announcement failed : " + e.Message);
-                }
-                announcementEvent(ai);
+                announcementEvent(ask("announcement", () => messageReceive.getAnnouncementInfo(request(opCode_Announcement, messageSend.setAnnouncementInfo(version)))));
                 break;
+        }
+    }
+
+    /// <summary>
+    /// The parsed reply of one request, or null when anything failed (logged as what failed).
+    /// </summary>
+    T ask<T>(string what, Func<T> requestAndParse) where T : class
+    {
+        try
+        {
+            return requestAndParse();
+        }
+        catch (Exception e)
+        {
+            Debug.Log(what + " failed : " + e.Message);
+            return null;
         }
     }
 

@@ -76,11 +76,6 @@ namespace GameServer
             this.position = position;
         }
 
-        public sbyte ReadByte()
-        {
-            return (sbyte)Take(1)[0];
-        }
-
         public short ReadShort()
         {
             return (short)ReadNumber(2);

@@ -1,6 +1,6 @@
 // Stands in for the game's server: listens on loopback, answers each frame of the game by its
-// opCode from its own state (sign-in days, used gift codes, finished seven-day tasks per
-// actorFlag) and its files, and tells the time. State lives in memory while it runs.
+// opCode from its own state (sign-in days and finished seven-day tasks per actorFlag, the gift
+// codes used by anyone) and its files, and tells the time. State lives in memory while it runs.
 using System;
 using System.Collections.Generic;
 using System.IO;

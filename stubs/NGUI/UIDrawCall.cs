@@ -1,5 +1,5 @@
-// Stand-in for the NGUI library (UIDrawCall): the clipping kinds of a UIPanel.
+// Stand-in for the NGUI library (UIDrawCall): the clipping kind of a UIPanel; no scene clips one.
 public static class UIDrawCall
 {
-	public enum Clipping { None, SoftClip }
+	public enum Clipping { None }
 }

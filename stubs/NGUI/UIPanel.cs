@@ -1,4 +1,4 @@
-// Stand-in for the NGUI library (UIPanel): a panel and its clipping (None unless the scene sets it).
+// Stand-in for the NGUI library (UIPanel): a panel and its clipping (None).
 using UnityEngine;
 
 public class UIPanel : MonoBehaviour

@@ -1,4 +1,4 @@
-// Stand-in for Unity's legacy animation (UnityEngine): AnimationCurve (evaluated for real),
+// Stand-in for Unity's legacy animation (UnityEngine): AnimationCurve holding its keys,
 // AnimationClip holding curves, and an Animation that records its clips and plays them for
 // their length in scaled time (the curves are not applied to the object).
 using System;
@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
 
 	internal struct Keyframe
 	{
@@ -18,7 +18,7 @@ namespace UnityEngine
 	{
 		readonly List<Keyframe> keyList = new List<Keyframe>();
 
-		// Adds a key with smooth tangents; a second key at the same time is refused (-1).
+		// Adds a key in time order; a second key at the same time is refused (-1).
 		public int AddKey(float time, float value)
 		{
 			int i = 0;
@@ -26,27 +26,6 @@ namespace UnityEngine
 			if (i < keyList.Count && keyList[i].time == time) return -1;
 			keyList.Insert(i, new Keyframe(time, value));
 			return i;
-		}
-
-		float Tangent(int i)
-		{
-			if (i == 0 || i == keyList.Count - 1) return 0f;
-			return (keyList[i + 1].value - keyList[i - 1].value) / (keyList[i + 1].time - keyList[i - 1].time);
-		}
-
-		// Hermite interpolation between the keys, clamped outside them.
-		public float Evaluate(float time)
-		{
-			if (keyList.Count == 0) return 0f;
-			if (time <= keyList[0].time) return keyList[0].value;
-			int last = keyList.Count - 1;
-			if (time >= keyList[last].time) return keyList[last].value;
-			int k = 0;
-			while (keyList[k + 1].time < time) k++;
-			Keyframe a = keyList[k], b = keyList[k + 1];
-			float dt = b.time - a.time, s = (time - a.time) / dt, s2 = s * s, s3 = s2 * s;
-			return (2 * s3 - 3 * s2 + 1) * a.value + (s3 - 2 * s2 + s) * dt * Tangent(k)
-				+ (-2 * s3 + 3 * s2) * b.value + (s3 - s2) * dt * Tangent(k + 1);
 		}
 
 		internal float length { get { return keyList.Count == 0 ? 0f : keyList[keyList.Count - 1].time; } }

@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, XBOX360 = 10, Android = 11 }
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public sealed class AsyncOperation : YieldInstruction
 	{

@@ -1,5 +1,5 @@
 // Stand-in for Unity's audio (UnityEngine): clips with a length and an AudioSource that keeps its
-// clip, volume, loop and mute and plays (isPlaying) for the clip's length in unscaled time.
+// clip, volume and loop and plays (isPlaying) for the clip's length in unscaled time.
 namespace UnityEngine
 {
 	public class AudioClip : Object
@@ -20,12 +20,6 @@ namespace UnityEngine
 		{
 			playing = clip != null;
 			playStart = Time.realtimeSinceStartup;
-		}
-
-		public void Stop()
-		{
-			playing = false;
-			oneShotEnd = 0f;
 		}
 
 		public void PlayOneShot(AudioClip oneShot) { PlayOneShot(oneShot, 1f); }

@@ -5,11 +5,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	// The keys the scripts ask for: Escape and A by KeyCode, c, l, p and v by name.
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+		Escape = 27, A = 97, C = 99, L = 108, P = 112, V = 118
 	}
 
 	public static class Input
@@ -70,8 +69,6 @@ namespace UnityEngine
 
 		static KeyCode KeyNamed(string name)
 		{
-			if (name.Length == 1 && name[0] >= 'a' && name[0] <= 'z') return KeyCode.A + (name[0] - 'a');
-			if (name.Length == 1 && name[0] >= '0' && name[0] <= '9') return KeyCode.Alpha0 + (name[0] - '0');
 			KeyCode key;
 			if (Enum.TryParse(name, true, out key)) return key;
 			throw new ArgumentException("Input Key named: " + name + " is unknown");

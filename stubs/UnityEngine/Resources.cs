@@ -1,4 +1,4 @@
-// Stand-in for Unity's Resources and TextAsset (UnityEngine): text assets (.txt, .csv, .bytes ...)
+// Stand-in for Unity's Resources and TextAsset (UnityEngine): text assets (.txt, .csv)
 // read from StubEngine.ResourcesOverlay, then from the Resources folder beside the build; art and
 // sound come back as blank placeholders named after their path.
 using System;
@@ -16,7 +16,7 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		static readonly string[] textExtensions = { ".txt", ".csv", ".bytes", ".json", ".xml" };
+		static readonly string[] textExtensions = { ".txt", ".csv" };
 		// As in Unity, loading the same asset twice gives the same object.
 		static readonly Dictionary<string, Object> placeholders = new Dictionary<string, Object>();
 
