@@ -388,17 +388,17 @@ static partial class Scenes
 
 		string code = UI + "/RewardCode";
 		RewardCode rewardCode = SceneKit.Add<RewardCode>(code);
-		rewardCode.codeObjs = SceneKit.Panel(code + "/Panel");
-		rewardCode.inputLabel = SceneKit.Add<UILabel>(code + "/Panel/Input");
-		rewardCode.tipsLabel = SceneKit.Add<UILabel>(code + "/Panel/Tips");
+		rewardCode.codeObjs = SceneKit.Panel(code + "/CodePanel");
+		rewardCode.inputLabel = SceneKit.Add<UILabel>(code + "/CodePanel/Input");
+		rewardCode.tipsLabel = SceneKit.Add<UILabel>(code + "/CodePanel/Tips");
 		rewardCode.codeObjs.SetActive(false);
 
 		string task = UI + "/SevenTask";
 		SevenTask sevenTask = SceneKit.Add<SevenTask>(task);
-		sevenTask.taskObjs = SceneKit.Panel(task + "/Panel");
-		sevenTask.tipsLabel = SceneKit.Add<UILabel>(task + "/Panel/Tips");
+		sevenTask.taskObjs = SceneKit.Panel(task + "/TaskPanel");
+		sevenTask.tipsLabel = SceneKit.Add<UILabel>(task + "/TaskPanel/Tips");
 		for (int k = 0; k < sevenTask.dayLabels.Length; k++)
-			sevenTask.dayLabels[k] = SceneKit.Add<UILabel>(task + "/Panel/Day" + (k + 1));
+			sevenTask.dayLabels[k] = SceneKit.Add<UILabel>(task + "/TaskPanel/Day" + (k + 1));
 		sevenTask.taskObjs.SetActive(false);
 	}
 }
