@@ -28,7 +28,7 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
-	public void StartPlaysTheIntroTheFirstTimeAndTheMapAfter()
+	public void startPlaysTheIntroTheFirstTimeAndTheMapAfter()
 	{
 		HostRunner host = launch();
 		host.Run("click MenuUICtrl.goNextLevel");
@@ -42,7 +42,7 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
-	public void MusicAndSoundOffAreSavedAndRestoredOnTheNextStart()
+	public void musicAndSoundOffAreSavedAndRestoredOnTheNextStart()
 	{
 		HostRunner host = launch();
 		host.Run("click MenuUICtrl.changTheMusic");
@@ -57,7 +57,7 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
-	public void AboutOpensAndCloses()
+	public void aboutOpensAndCloses()
 	{
 		HostRunner host = launch();
 		host.Run("click MenuUICtrl.callOutPlayAbout");
@@ -73,7 +73,7 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
-	public void BackKeyShowsTheExitDialogAndQuitEndsTheGame()
+	public void backKeyShowsTheExitDialogAndQuitEndsTheGame()
 	{
 		HostRunner host = launch();
 		Assert.Contains("[dialog] Exit: Quit the game?", host.Run("key Escape"));
@@ -90,7 +90,7 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
-	public void BackKeyOffersTheLuckyPackageOnOtherOperators()
+	public void backKeyOffersTheLuckyPackageOnOtherOperators()
 	{
 		HostRunner host = launch();
 		DontDestroyObj.ddo.Operator = 1;
@@ -101,7 +101,7 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
-	public void TappingTheFigureWalksItToTheMapAndTheIntroReplays()
+	public void tappingTheFigureWalksItToTheMapAndTheIntroReplays()
 	{
 		HostRunner host = launch();
 		host.Run("click MenuUICtrl.goNextLevel");
@@ -120,7 +120,7 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
-	public void DebugKeysWipeTheSaveAndTheStartButtonLoadsTheLevel()
+	public void debugKeysWipeTheSaveAndTheStartButtonLoadsTheLevel()
 	{
 		HostRunner host = launch();
 		GlobeData_UI gdu = GlobeData_UI.GetInstance;
