@@ -57,7 +57,7 @@ static partial class Scenes
 		AddStartLoading("UI Root");
 	}
 
-	// Every clip of SoundControl, and the two music sources.
+	// Every clip of SoundControl, and the two music sources (the level's music loops).
 	static void LevelSounds(SoundControl sound)
 	{
 		foreach (FieldInfo field in typeof(SoundControl).GetFields())
@@ -73,6 +73,7 @@ static partial class Scenes
 			}
 		}
 		sound.audioSourceBG = SceneKit.Add<AudioSource>("Music");
+		sound.audioSourceBG.loop = true;
 		sound.audioSourceBGLimit = SceneKit.Add<AudioSource>("MusicLimit");
 		sound.audioSourceBGLimit.clip = Resources.Load("Sound/bg_limit") as AudioClip;
 	}
@@ -286,6 +287,9 @@ static partial class Scenes
 		ui.numsNeedToBuy = SceneKit.Add<UILabel>(tools + "/Count");
 		ui.priceOfToos = SceneKit.Add<UILabel>(tools + "/Price");
 		ui.myAllMoney_3 = SceneKit.Add<UILabel>(tools + "/Coins");
+		// The count's + and - buttons, held down.
+		SceneKit.Add<OnPressDoSomeThingAlways>(tools + "/More").isAdd = true;
+		SceneKit.Add<OnPressDoSomeThingAlways>(tools + "/Fewer");
 		ui.purchseToolsObjs.SetActive(false);
 
 		string energy = LevelUI + "/Energy";
@@ -390,7 +394,10 @@ static partial class Scenes
 		send.newPP = newbie;
 		send.nbt = BuyConfirm(packages + "/BuyTools");
 		send.nbtM = BuyConfirm(packages + "/BuyCoins");
-		foreach (GameObject panel in new[] { send.receiveToolsObj, send.tuhaoObj, send.energyObj })
-			panel.SetActive(false);
+		foreach (string name in new[] { "NewbieTools", "Tuhao", "LevelRush" })
+		{
+			AddPackageLabels(packages + "/" + name);
+			SceneKit.Make(packages + "/" + name).SetActive(false);
+		}
 	}
 }

@@ -709,7 +709,11 @@ public class CalControl : MonoBehaviour
 				isLinking_Remove = false;
 				yield break;
 			}
-			selfChangeControl.cutDownCount();
+			// Only a level with colour-changing tiles (bianse) makes them.
+			if (calScore.task_changeSelf_int[2] > 0)
+			{
+				selfChangeControl.cutDownCount();
+			}
 			if (selfChangeControl.changeSelf_List.Count > 0)
 			{
 				selfChangeControl.startChange();

@@ -3176,7 +3176,11 @@ public class GameUICtrl : MonoBehaviour
 		StartCoroutine(callOutObjs_Now(goStartGameTab, 0f, 0.1f, Vector3.zero, Vector3.zero, black_GoToNextGame));
 		nextScoreTaskLabel.gameObject.SetActive(false);
 		isGoUIState = false;
-		calScore.curLevel --;
+		// Only a level's panel advanced curLevel (showStartGameData); a boss's keeps its number.
+		if (!calScore.isBoss)
+		{
+			calScore.curLevel --;
+		}
 	}
 	
 	public void startGame()

@@ -92,11 +92,13 @@ public class WinOrLost : MonoBehaviour
 	}
 
 	/// <summary>
-	/// When the panel of a lost level opens, the big tools package is offered, once a play.
+	/// When the panel of a lost level opens, the big tools package is offered, once a play, where
+	/// SendPackage offers it: operators 2 and 3 have no tuhao package.
 	/// </summary>
 	public void getToolsPackage()
 	{
-		if (calScore.isLose && !calScore.isWin && !isPackageOffered && SendPackage.sp != null)
+		if (calScore.isLose && !calScore.isWin && !isPackageOffered && SendPackage.sp != null
+			&& DontDestroyObj.ddo.Operator != 2 && DontDestroyObj.ddo.Operator != 3)
 		{
 			isPackageOffered = true;
 			SendPackage.sp.showTuHao();

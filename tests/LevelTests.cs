@@ -12,14 +12,17 @@ public class LevelTests
 	CalControl board;
 
 	// Level index level, loaded the way the map starts it, played from its first move. The
-	// tutorial is marked as seen unless the test is about it.
-	void play(int level, bool isTutorial = false)
+	// tutorial is marked as seen unless the test is about it; energy, when given, is what the
+	// player has on entering.
+	void play(int level, bool isTutorial = false, int energy = -1)
 	{
 		runner = HostRunner.Start(new HostOptions { Offline = true });
 		calScore = CalScore.GetInstance;
 		gdu = GlobeData_UI.GetInstance;
 		if (!isTutorial)
 			gdu.setInt("guidetN", 200);
+		if (energy >= 0)
+			gdu.setInData(KeyType.ENERGY, energy);
 		calScore.curLevel = level;
 		calScore.isBoss = false;
 		Application.LoadLevel("xiao3");
@@ -92,6 +95,8 @@ public class LevelTests
 		Assert.True((int)calScore.taskHashNew["red"] <= 7);
 		Assert.True(calScore.integral >= 60);
 		Assert.Contains("moves: 19", runner.Run("show"));
+		// Level 1 has no colour-changing tiles: none are coming.
+		Assert.False(board.selfChangeControl.isProduce);
 	}
 
 	[Fact]
@@ -388,5 +393,221 @@ public class LevelTests
 		runner.Run("wait 3");
 		Assert.Equal(energy - 1, gdu.pullIntData(KeyType.ENERGY));
 		Assert.Equal("LevelSelectMap", Application.loadedLevelName);
+	}
+
+	// The level's tasks all but done: the next line of red wins.
+	void winWithALine()
+	{
+		calScore.taskHashNew.Clear();
+		calScore.taskHashNew["red"] = 1;
+		swapALine();
+	}
+
+	[Fact]
+	public void aToolBoughtForCoinsInTheLevelIsAddedAndPlayGoesOn()
+	{
+		play(0);
+		gdu.setInData(KeyType.MONEY, 100);
+		runner.Run("click GameUICtrl.showToolsInformations_1");
+		runner.Run("wait 1");
+		Assert.Contains("BuyTools", panels());
+		Assert.False(calScore.isStart);
+		// Held down, + and - change the count within 1 and the tool's most (1 here, by SMS price).
+		runner.Run("send More OnPress true");
+		runner.Run("wait 0.5");
+		runner.Run("send More OnPress false");
+		runner.Run("send Fewer OnPress true");
+		runner.Run("wait 0.5");
+		runner.Run("send Fewer OnPress false");
+		Assert.Equal("1", calScore.gameUICtrl.numsNeedToBuy.text);
+		int price = int.Parse(calScore.gameUICtrl.priceOfToos.text);
+
+		runner.Run("click GameUICtrl.sureToPayForTheTools");
+		Assert.Equal(100 - price, gdu.pullIntData(KeyType.MONEY));
+		Assert.Equal(1, gdu.pullIntData(KeyType.TOOLS_CHUIZI));
+		string shown = runner.Run("show");
+		Assert.Contains("Got: x1", shown);
+		Assert.Contains("HammerCount: 1", shown);
+		runner.Run("click GameUICtrl.closeTheGetObjs");
+		runner.Run("wait 1");
+		Assert.True(calScore.isStart);
+		Assert.DoesNotContain("BuyTools", panels());
+	}
+
+	[Fact]
+	public void aToolShortOfCoinsOpensTheCoinPacksAndIsBoughtWhenTheyCloseWithEnough()
+	{
+		play(0);
+		gdu.setInData(KeyType.MONEY, 0);
+		runner.Run("click GameUICtrl.showToolsInformations_1");
+		runner.Run("click GameUICtrl.sureToPayForTheTools");
+		runner.Run("wait 1");
+		Assert.Contains("NotEnoughCoins", panels());
+		runner.Run("click GameUICtrl.showTheCashObjsForGetMoney");
+		Assert.Contains("CoinPacks(Clone)", panels());
+		Assert.Equal(0, gdu.pullIntData(KeyType.TOOLS_CHUIZI));
+
+		// A coin pack bought while the packs were open.
+		gdu.setInData(KeyType.MONEY, 200);
+		runner.Run("click GameUICtrl.closeTheCashObjs");
+		Assert.Equal(1, gdu.pullIntData(KeyType.TOOLS_CHUIZI));
+		Assert.Equal(200 - int.Parse(calScore.gameUICtrl.priceOfToos.text), gdu.pullIntData(KeyType.MONEY));
+		Assert.Contains("Got", panels());
+	}
+
+	[Fact]
+	public void aRetryWithNoEnergyLeftOffersEnergyWhichBuysFivePointsAndReplays()
+	{
+		play(0, false, 1);
+		gdu.setInData(KeyType.MONEY, 200);
+		calScore.totalMoveCount = 1;
+		swapALine();
+		runner.Run("click GameUICtrl.loseTheGame");
+		runner.Run("wait 1");
+		runner.Run("click GameUICtrl.againThisLevel");
+		runner.Run("wait 2");
+		Assert.Equal(0, gdu.pullIntData(KeyType.ENERGY));
+		string shown = runner.Run("show");
+		Assert.Contains("Energy", panels());
+		Assert.Contains("Energy: 0/5", shown);
+		// The countdown to the next point.
+		Assert.Matches(@"Description: 09:5\d", shown);
+
+		runner.Run("click GameUICtrl.purchseEnegry_1");
+		Assert.Equal(gdu.PurchseEnegryInformation[1].addNums, gdu.pullIntData(KeyType.ENERGY));
+		Assert.Equal(200 - gdu.PurchseEnegryInformation[1].price, gdu.pullIntData(KeyType.MONEY));
+		Assert.Contains("Got", panels());
+		runner.Run("click GameUICtrl.closeTheGetObjs");
+		runner.Run("wait 3");
+		Assert.NotSame(board, calScore.calControl);
+		Assert.Equal(20, calScore.totalMoveCount);
+	}
+
+	[Fact]
+	public void theNextLevelPanelShowsTheNextLevelAndStartsIt()
+	{
+		play(0);
+		DCAgent.Recorded.Clear();
+		winWithALine();
+		Assert.Contains("DCLevels.complete 攻关1", DCAgent.Recorded);
+		runner.Run("wait 2");
+		runner.Run("click GameUICtrl.goNextLevel");
+		runner.Run("wait 1");
+		string shown = runner.Run("show");
+		Assert.Contains("NextLevelNumber(Clone): 2", shown);
+		Assert.Contains("Count: 12", shown);
+		Assert.False(calScore.gameUICtrl.winOrLose.activeSelf);
+
+		runner.Run("click GameUICtrl.startGame");
+		runner.Run("wait 3");
+		Assert.NotSame(board, calScore.calControl);
+		Assert.Equal(1, calScore.calControl.level);
+		Assert.Equal(12, (int)calScore.taskHashNew["blue"]);
+	}
+
+	[Fact]
+	public void afterLevelFifteenComesTheBossAndAfterTheBossTheMap()
+	{
+		play(14);
+		gdu.setInt("MaxLevel", 15);
+		gdu.setInt(GlobelUICtrl.string_BossKey + 0, 1);
+		winWithALine();
+		runner.Run("wait 2");
+		runner.Run("click GameUICtrl.goNextLevel");
+		runner.Run("wait 1");
+		Assert.True(calScore.isBoss);
+		Assert.Equal(0, calScore.curLevel);
+		Assert.True(calScore.gameUICtrl.task_GoNextGameObjs.transform.FindChild("BossLevelObjs").gameObject.activeSelf);
+		// Cancelled, the panel leaves the boss to play: its number is not lowered as a level's is.
+		runner.Run("click GameUICtrl.backTheStarAlpha");
+		Assert.Equal(0, calScore.curLevel);
+
+		runner.Run("click GameUICtrl.againThisLevel");
+		runner.Run("wait 3");
+		board = calScore.calControl;
+		Assert.True(calScore.isBoss);
+		Assert.Equal(35, calScore.totalMoveCount);
+		paintBoard();
+		DCAgent.Recorded.Clear();
+		winWithALine();
+		Assert.True(gdu.hasKey(GlobelUICtrl.string_BossKey_Pass + 0));
+		Assert.True(gdu.StarsInSignleBossLevel[0] >= 1);
+		Assert.Contains("DCLevels.complete BOSS攻关1", DCAgent.Recorded);
+		runner.Run("wait 2");
+		runner.Run("click GameUICtrl.goNextLevel");
+		runner.Run("wait 3");
+		Assert.Equal("LevelSelectMap", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void theGameSpeedIsKeptForTheNextLevel()
+	{
+		play(0);
+		runner.Run("click GameUICtrl.changeTheGameSpeed_2");
+		Assert.Equal(2f, Time.timeScale);
+		runner.Run("click GameUICtrl.endGame");
+		runner.Run("wait 3");
+		Assert.Equal(1f, Time.timeScale);
+		Application.LoadLevel("xiao3");
+		runner.Run("wait 1");
+		Assert.Equal(2f, Time.timeScale);
+		Assert.True(calScore.gameUICtrl.speedToggle[2].value);
+	}
+
+	[Fact]
+	public void theFreeContinueHintShowsOnceWithItsTurningHand()
+	{
+		play(0);
+		calScore.totalMoveCount = 1;
+		swapALine();
+		GuidetNovice novice = board.guidetNovice;
+		Transform hand = GuidetNoviceFreeContinue.gnfc.puisa.transform;
+		Assert.True(novice.g_guiadet.activeSelf);
+		Assert.Equal(CSVDataInfo.GetInstance.TextInfosLanguage[86], novice.label_guidet.text);
+		float angle = hand.localEulerAngles.z;
+		runner.Run("wait 0.5");
+		Assert.NotEqual(angle, hand.localEulerAngles.z);
+
+		gdu.setInData(KeyType.MONEY, 1000);
+		runner.Run("click GameUICtrl.continueMyGame");
+		Assert.False(novice.g_guiadet.activeSelf);
+		Assert.False(hand.gameObject.activeSelf);
+		calScore.totalMoveCount = 1;
+		swapALine(2);
+		Assert.True(calScore.isLose);
+		Assert.False(novice.g_guiadet.activeSelf);
+	}
+
+	[Fact]
+	public void theHammerTutorialOnLevelTenGivesAHammerAndTeachesIt()
+	{
+		play(9, true);
+		GuidetNovice novice = board.guidetNovice;
+		Assert.True(GuidetNovice.isLeading);
+		Assert.Equal(1, gdu.pullIntData(KeyType.TOOLS_CHUIZI));
+		CalSelf hit = board.elements_self[0, 4];
+		runner.Run("click GameUICtrl.useMyTools_1");
+		runner.Run("wait 1");
+		Assert.Equal(1, novice.leadCount);
+		runner.Run("tap 0 4");
+		runner.Run("wait 3");
+		Assert.True(hit == null);
+		Assert.Equal(0, gdu.pullIntData(KeyType.TOOLS_CHUIZI));
+		Assert.False(GuidetNovice.isLeading);
+	}
+
+	[Fact]
+	public void theBigToolsPackageIsOfferedOnALostLevelOnlyWhereSendPackageSellsIt()
+	{
+		foreach (int operatorId in new[] { 2, 1 })
+		{
+			play(0);
+			DontDestroyObj.ddo.Operator = operatorId;
+			calScore.totalMoveCount = 1;
+			swapALine();
+			runner.Run("click GameUICtrl.loseTheGame");
+			runner.Run("wait 2");
+			Assert.Equal(operatorId != 2, SendPackage.sp.tuhaoObj.activeSelf);
+		}
 	}
 }
