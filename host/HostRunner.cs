@@ -308,8 +308,8 @@ public class HostRunner
 		}
 		// a panel the game copies with Instantiate shows as its copy, "Name(Clone)"
 		HashSet<string> panelNames = new HashSet<string>(SceneKit.Panels.Where(panel => panel != null).Select(panel => panel.name + "(Clone)"));
-		string[] panels = SceneKit.Panels.Where(panel => panel != null && panel.activeInHierarchy)
-			.Concat(StubEngine.AllObjects().Where(copy => copy.activeInHierarchy && panelNames.Contains(copy.name)))
+		string[] panels = SceneKit.Panels.Where(panel => panel != null && IsOpen(panel))
+			.Concat(StubEngine.AllObjects().Where(copy => IsOpen(copy) && panelNames.Contains(copy.name)))
 			.Select(panel => panel.name).ToArray();
 		if (panels.Length > 0)
 			Print("panels: " + string.Join(", ", panels));
@@ -383,6 +383,12 @@ public class HostRunner
 		if (index > 71 && index <= 78)
 			return element.tag + " door head";
 		return element.GetComponent<SelfChange>() != null ? element.tag + " changing" : null;
+	}
+
+	// active, and not shrunk to nothing (the game hides some panels by their scale)
+	static bool IsOpen(GameObject panel)
+	{
+		return panel.activeInHierarchy && panel.transform.localScale.x != 0;
 	}
 
 	static bool UnderUIRoot(Transform transform)
