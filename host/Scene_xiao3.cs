@@ -177,20 +177,20 @@ static partial class Scenes
 		ui.toolsLockTipsOnCenter = SceneKit.Add<UILabel>(LevelUI + "/ToolLocked");
 	}
 
-	// The win or lose panel and its parts, the next-level panel, the continue offer with its
-	// countdown.
+	// The win or lose panel and its parts (its win and lose halves show as panels), the
+	// next-level panel, the continue offer with its countdown.
 	static void LevelResultPanels(GameUICtrl ui)
 	{
 		string result = LevelPrefabs + "/WinOrLose";
 		ui.winOrLose = SceneKit.Panel(result);
 		SceneKit.Make(result + "/Window/Board/Frame/Content");
-		ui.win = SceneKit.Make(LevelPrefabs + "/Win");
+		ui.win = SceneKit.Panel(LevelPrefabs + "/Win");
 		ui.winEffect = SceneKit.Make(LevelPrefabs + "/WinEffect");
 		for (int k = 0; k < 3; k++)
 			SceneKit.Make(LevelPrefabs + "/WinEffect/Sweet" + k);
 		ui.winButton = SceneKit.Make(LevelPrefabs + "/WinButtons");
 		SceneKit.Add<UIButton>(LevelPrefabs + "/WinButtons/Next");
-		ui.lose = SceneKit.Make(LevelPrefabs + "/Lose");
+		ui.lose = SceneKit.Panel(LevelPrefabs + "/Lose");
 		ui.loseButton = SceneKit.Make(LevelPrefabs + "/LoseButtons");
 		SceneKit.Add<UIButton>(LevelPrefabs + "/LoseButtons/Again");
 		foreach (string stars in new[] { "Stars", "StarsBack", "StarEffects", "SmallStarEffects" })

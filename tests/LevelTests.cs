@@ -25,6 +25,8 @@ public class LevelTests
 			gdu.setInData(KeyType.ENERGY, energy);
 		calScore.curLevel = level;
 		calScore.isBoss = false;
+		// the map sets the UI scale a level's coin packs take; this starts the level without it
+		GlobelUICtrl.deleta_X = 1f;
 		Application.LoadLevel("xiao3");
 		string printed = runner.Run("wait 5");
 		board = calScore.calControl;
