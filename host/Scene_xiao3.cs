@@ -183,7 +183,8 @@ static partial class Scenes
 	{
 		string result = LevelPrefabs + "/WinOrLose";
 		ui.winOrLose = SceneKit.Panel(result);
-		SceneKit.Make(result + "/Window/Board/Frame/Content");
+		// The panel's title bar, first under its content: the level number goes on it.
+		SceneKit.Make(result + "/Window/Board/Frame/Content/Title");
 		ui.win = SceneKit.Panel(LevelPrefabs + "/Win");
 		ui.winEffect = SceneKit.Make(LevelPrefabs + "/WinEffect");
 		for (int k = 0; k < 3; k++)
@@ -301,8 +302,9 @@ static partial class Scenes
 		ui.enegryPrice_1 = SceneKit.Add<UILabel>(energy + "/InfinitePrice");
 		ui.enegryLabel_Description = SceneKit.Add<UILabel>(energy + "/Description");
 		ui.mylabelChild = SceneKit.Add<UILabel>(energy + "/Description/Next");
-		ui.nameEnegryForEver = SceneKit.Add<UILabel>(energy + "/InfiniteName");
-		ui.nameEnegryLimit = SceneKit.Add<UILabel>(energy + "/PackName");
+		// As on the map: the names sit where their texts (55 the pack, 56 infinite) say.
+		ui.nameEnegryForEver = SceneKit.Add<UILabel>(energy + "/PackName");
+		ui.nameEnegryLimit = SceneKit.Add<UILabel>(energy + "/InfiniteName");
 		ui.enegryObjs.SetActive(false);
 
 		string got = LevelUI + "/Got";

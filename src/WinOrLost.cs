@@ -15,12 +15,17 @@ public class WinOrLost : MonoBehaviour
 
 	bool isEnergyChanged = false;
 	bool isPackageOffered = false;
+	/// <summary>
+	/// This play was won; kept here, since the next level's panel sets CalScore's flags back.
+	/// </summary>
+	bool isWon = false;
 
 	public void winGame()
 	{
 		calScore.isStart = false;
 		calScore.isGetResult = true;
 		calScore.isWin = true;
+		isWon = true;
 		StartCoroutine(win());
 	}
 
@@ -83,7 +88,7 @@ public class WinOrLost : MonoBehaviour
 	/// </summary>
 	public void changeEnergy()
 	{
-		if (isEnergyChanged || calScore.isWin || gdu.pullIntData(KeyType.ENERGY_INFINITE) != 0)
+		if (isEnergyChanged || isWon || gdu.pullIntData(KeyType.ENERGY_INFINITE) != 0)
 		{
 			return;
 		}

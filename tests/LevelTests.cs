@@ -80,6 +80,14 @@ public class LevelTests
 		runner.Run("wait 3");
 	}
 
+	// The level's tasks all but done: the next line of red wins.
+	void winWithALine()
+	{
+		calScore.taskHashNew.Clear();
+		calScore.taskHashNew["red"] = 1;
+		swapALine();
+	}
+
 	string panels()
 	{
 		foreach (string line in runner.Run("show").Split('\n'))
@@ -397,14 +405,6 @@ public class LevelTests
 		Assert.Equal("LevelSelectMap", Application.loadedLevelName);
 	}
 
-	// The level's tasks all but done: the next line of red wins.
-	void winWithALine()
-	{
-		calScore.taskHashNew.Clear();
-		calScore.taskHashNew["red"] = 1;
-		swapALine();
-	}
-
 	[Fact]
 	public void aToolBoughtForCoinsInTheLevelIsAddedAndPlayGoesOn()
 	{
@@ -414,7 +414,8 @@ public class LevelTests
 		runner.Run("wait 1");
 		Assert.Contains("BuyTools", panels());
 		Assert.False(calScore.isStart);
-		// Held down, + and - change the count within 1 and the tool's most (1 here, by SMS price).
+		// Held down, + and - keep the count between 1 and the tool's most: 1 where tools are
+		// priced for SMS, as here.
 		runner.Run("send More OnPress true");
 		runner.Run("wait 0.5");
 		runner.Run("send More OnPress false");
@@ -505,6 +506,23 @@ public class LevelTests
 		Assert.NotSame(board, calScore.calControl);
 		Assert.Equal(1, calScore.calControl.level);
 		Assert.Equal(12, (int)calScore.taskHashNew["blue"]);
+	}
+
+	[Fact]
+	public void theNextLevelPanelCancelledLeavesTheLevelWonWhichCostsNoEnergyToLeave()
+	{
+		play(0);
+		winWithALine();
+		runner.Run("wait 2");
+		runner.Run("click GameUICtrl.goNextLevel");
+		runner.Run("wait 1");
+		int energy = gdu.pullIntData(KeyType.ENERGY);
+		runner.Run("click GameUICtrl.backTheStarAlpha");
+		Assert.Equal(0, calScore.curLevel);
+		runner.Run("click GameUICtrl.endGame");
+		runner.Run("wait 3");
+		Assert.Equal(energy, gdu.pullIntData(KeyType.ENERGY));
+		Assert.Equal("LevelSelectMap", Application.loadedLevelName);
 	}
 
 	[Fact]
