@@ -36,7 +36,7 @@ static partial class Scenes
 		ShopPanels(ctrl);
 		RewardPanels(ctrl);
 		MapGuide(ctrl);
-		MapPackages();
+		AddPackages(UI + "/SendPackage", true);
 		ServerPanels();
 
 		GameObject esc = SceneKit.Panel("UI Root/esc");
@@ -321,13 +321,18 @@ static partial class Scenes
 			hidden.SetActive(false);
 	}
 
-	// The gift packages and their confirmations by text message.
-	static void MapPackages()
+	// The gift packages and their confirmations by text message (the first-charge and lucky
+	// packages on the map only). Each package panel has its text (the scene's wording,
+	// "领取礼包") and its OK button's label, which PackageLabel puts in the operator's words and
+	// ShowPackageContext may clear.
+	static void AddPackages(string packages, bool onMap)
 	{
-		string packages = UI + "/SendPackage";
 		SendPackage send = SceneKit.Add<SendPackage>(packages);
-		send.firstGameObj = SceneKit.Panel(packages + "/FirstCharge");
-		send.backGameObj = SceneKit.Panel(packages + "/Lucky");
+		if (onMap)
+		{
+			send.firstGameObj = SceneKit.Panel(packages + "/FirstCharge");
+			send.backGameObj = SceneKit.Panel(packages + "/Lucky");
+		}
 		send.receiveToolsObj = SceneKit.Panel(packages + "/NewbieTools");
 		send.tuhaoObj = SceneKit.Panel(packages + "/Tuhao");
 		send.energyObj = SceneKit.Panel(packages + "/LevelRush");
@@ -338,22 +343,18 @@ static partial class Scenes
 		send.newPP = newbie;
 		send.nbt = BuyConfirm(packages + "/BuyTools");
 		send.nbtM = BuyConfirm(packages + "/BuyCoins");
-		foreach (string name in new[] { "FirstCharge", "Lucky", "NewbieTools", "Tuhao", "LevelRush" })
+		foreach (GameObject panel in new[] { send.firstGameObj, send.backGameObj, send.receiveToolsObj, send.tuhaoObj, send.energyObj })
 		{
-			AddPackageLabels(packages + "/" + name);
-			SceneKit.Make(packages + "/" + name).SetActive(false);
+			if (panel == null)
+				continue;
+			string path = packages + "/" + panel.name;
+			PackageLabel words = SceneKit.Add<PackageLabel>(path);
+			words.connextLabel = SceneKit.Add<UILabel>(path + "/Words");
+			words.connextLabel.text = "领取礼包";
+			words.buttonLabel = SceneKit.Add<UILabel>(path + "/OK/Label");
+			words.connextLabel.gameObject.AddComponent<ShowPackageContext>().label = words.connextLabel;
+			panel.SetActive(false);
 		}
-	}
-
-	// A package panel's text (the scene's wording, "领取礼包") and its OK button's label, which
-	// PackageLabel puts in the operator's words and ShowPackageContext may clear.
-	public static void AddPackageLabels(string path)
-	{
-		PackageLabel words = SceneKit.Add<PackageLabel>(path);
-		words.connextLabel = SceneKit.Add<UILabel>(path + "/Words");
-		words.connextLabel.text = "领取礼包";
-		words.buttonLabel = SceneKit.Add<UILabel>(path + "/OK/Label");
-		words.connextLabel.gameObject.AddComponent<ShowPackageContext>().label = words.connextLabel;
 	}
 
 	static NewBuyTools BuyConfirm(string path)

@@ -53,7 +53,7 @@ static partial class Scenes
 		LevelResultPanels(ui);
 		LevelShopPanels(ui);
 		LevelGuide();
-		LevelPackages();
+		AddPackages(LevelUI + "/SendPackage", false);
 		AddStartLoading("UI Root");
 	}
 
@@ -379,27 +379,5 @@ static partial class Scenes
 		novice.blackBG = SceneKit.Make(guide + "/BlackBG");
 		foreach (GameObject hidden in new[] { novice.g_guiadet, novice.blackBG, novice.ui_hand.gameObject, novice.scene_hand.gameObject })
 			hidden.SetActive(false);
-	}
-
-	// The gift packages offered in a level and the text-message confirmations.
-	static void LevelPackages()
-	{
-		string packages = LevelUI + "/SendPackage";
-		SendPackage send = SceneKit.Add<SendPackage>(packages);
-		send.receiveToolsObj = SceneKit.Panel(packages + "/NewbieTools");
-		send.tuhaoObj = SceneKit.Panel(packages + "/Tuhao");
-		send.energyObj = SceneKit.Panel(packages + "/LevelRush");
-		NewPlayerPackage newbie = SceneKit.Add<NewPlayerPackage>(packages + "/NewbieTools");
-		newbie.packeages = new Transform[3];
-		for (int k = 0; k < 3; k++)
-			newbie.packeages[k] = SceneKit.Make(packages + "/NewbieTools/Tool" + k).transform;
-		send.newPP = newbie;
-		send.nbt = BuyConfirm(packages + "/BuyTools");
-		send.nbtM = BuyConfirm(packages + "/BuyCoins");
-		foreach (string name in new[] { "NewbieTools", "Tuhao", "LevelRush" })
-		{
-			AddPackageLabels(packages + "/" + name);
-			SceneKit.Make(packages + "/" + name).SetActive(false);
-		}
 	}
 }
