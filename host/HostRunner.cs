@@ -186,6 +186,19 @@ public class HostRunner
 			Print("no " + scriptAndMethod[0] + "." + scriptAndMethod[1] + " taking " + string.Join(" ", values));
 			return;
 		}
+		// a button whose onClick calls the handler takes the press itself (a toggle on it flips too)
+		UIButton[] buttons = LiveComponents(typeof(UIButton)).Cast<UIButton>()
+			.Where(b => values.Length == 0 && IsActive(b) && b.onClick.Any(d => d.target == behaviour && d.methodName == method.Name)).ToArray();
+		if (buttons.Length > 0)
+		{
+			UIButton pressed = buttons.FirstOrDefault(b => b.collider == null || b.collider.enabled);
+			if (pressed == null)
+				Print(buttons[0].gameObject.name + " does not take the press");
+			else
+				pressed.gameObject.SendMessage("OnClick");
+			Frames(1);
+			return;
+		}
 		try
 		{
 			method.Invoke(behaviour, parameters);

@@ -96,7 +96,7 @@ static partial class Scenes
 	}
 
 	// Coins, energy and stars on top; the buttons along the bottom (the ones that pulse carry an
-	// Animation).
+	// Animation); the music and sound toggles.
 	static void TopAndButtons(GlobelUICtrl ctrl)
 	{
 		ctrl.myAllMoney = SceneKit.Add<UILabel>(UI + "/Top/Coins");
@@ -123,6 +123,8 @@ static partial class Scenes
 		ctrl.numsCanGetStarsReard = SceneKit.Add<UILabel>(UI + "/Buttons/StarsReward/Count");
 		SceneKit.Make(UI + "/Buttons/StarsReward/Count/Mark");
 		ctrl.buttonObjsNeedHide = new GameObject[] { SceneKit.Make(UI + "/Buttons") };
+		ctrl.myMusic = SoundToggle(UI + "/Settings/Music", ctrl, "changTheMusic");
+		ctrl.mySound = SoundToggle(UI + "/Settings/Sound", ctrl, "changTheSound");
 	}
 
 	// A panel opened with GlobeData_UI.callMyTabelOnTheOrigin, which scales its first grandchild.

@@ -14,9 +14,9 @@ static partial class Scenes
 		MenuUICtrl menu = SceneKit.Add<MenuUICtrl>("UI Root/Menu");
 		InputESC inputESC = SceneKit.Add<InputESC>("UI Root/Menu");
 		SceneKit.Add<InputKeyEvent>("UI Root/Menu");
-		menu.myMusic = SceneKit.Add<UIToggle>("UI Root/Menu/music");
+		menu.myMusic = SoundToggle("UI Root/Menu/music", menu, "changTheMusic");
 		menu.playMusic = SceneKit.Add<TweenPosition>("UI Root/Menu/music");
-		menu.mySound = SceneKit.Add<UIToggle>("UI Root/Menu/sound");
+		menu.mySound = SoundToggle("UI Root/Menu/sound", menu, "changTheSound");
 		menu.playsound = SceneKit.Add<TweenPosition>("UI Root/Menu/sound");
 		menu.playAnimation = SceneKit.Add<RayCheck>("UI Root/Menu/playAnimation").gameObject;
 		menu.playMore = SceneKit.Make("UI Root/Menu/more");
@@ -33,6 +33,14 @@ static partial class Scenes
 		sendPackage.backGameObj = SceneKit.Panel("UI Root/backPackage");
 		sendPackage.backGameObj.SetActive(false);
 		SceneKit.Add<LoadScene>("LoadScene");
+	}
+
+	// A music or sound toggle: a press flips it and its button's onClick runs the handler.
+	internal static UIToggle SoundToggle(string path, MonoBehaviour ctrl, string handler)
+	{
+		UIToggle toggle = SceneKit.Add<UIToggle>(path);
+		SceneKit.Add<UIButton>(path).onClick.Add(new EventDelegate(ctrl, handler));
+		return toggle;
 	}
 
 	// StartLoading and the panel it shows while the next scene loads.

@@ -10,7 +10,7 @@ static partial class Scenes
 
 	// Scene 2: a level. The board on the main camera (CalControl and its parts, the sounds, the
 	// password doors and colour-changing tiles), the goal counter, the sparkles, the tutorial, and
-	// GameUICtrl with the panels and widgets its code walks. The rest are placeholders.
+	// GameUICtrl with the panels and widgets its code walks, the back key. The rest are placeholders.
 	public static void xiao3()
 	{
 		GameObject board = SceneKit.Make("Main Camera");
@@ -54,6 +54,9 @@ static partial class Scenes
 		LevelShopPanels(ui);
 		LevelGuide();
 		AddPackages(LevelUI + "/SendPackage", false);
+		GameObject esc = SceneKit.Panel("UI Root/esc");
+		SceneKit.Add<InputESC>(LevelUI + "/InputESC").esc = esc;
+		esc.SetActive(false);
 		AddStartLoading("UI Root");
 	}
 

@@ -150,13 +150,13 @@ public class DontDestroyObj : MonoBehaviour {
         gdu.getTheMusicAndSoundState();
         if (isMusicOn)
         {
-            if (gdu.MusicState != 1)
+            if (gdu.MusicState != 1 && gdu.UICtrl != null)
             {
                 // Sending OnClick toggles the UI control so the button state matches the system
-                // setting. This needs gdu.UICtrl to be set.
+                // setting. Where the map's controller is missing (the start menu), there is none.
                 gdu.UICtrl.myMusic.SendMessage("OnClick");
             }
-            if (gdu.SoundState != 1)
+            if (gdu.SoundState != 1 && gdu.UICtrl != null)
             {
                 gdu.UICtrl.mySound.SendMessage("OnClick");
             }
@@ -165,11 +165,11 @@ public class DontDestroyObj : MonoBehaviour {
         }
         else
         {
-            if (gdu.MusicState != 0)
+            if (gdu.MusicState != 0 && gdu.UICtrl != null)
             {
                 gdu.UICtrl.myMusic.SendMessage("OnClick");
             }
-            if (gdu.SoundState != 0)
+            if (gdu.SoundState != 0 && gdu.UICtrl != null)
             {
                 gdu.UICtrl.mySound.SendMessage("OnClick");
             }

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// The start menu and the intro (JOBS.md 1 to 6), run through the host's scene list and commands;
+// The start menu and the intro (start, music and sound, about, back key, intro, debug keys), run through the host's scene list and commands;
 // a relaunch with the same prefs file is the next start of the game.
 [Collection("StubEngine")]
 public class StartTests : IDisposable
@@ -48,12 +48,16 @@ public class StartTests : IDisposable
 		host.Run("click MenuUICtrl.changTheMusic");
 		host.Run("click MenuUICtrl.changTheSound");
 		Assert.Equal(0f, DontDestroyObj.ddo.audio.volume);
+		Assert.Contains("music: [x]", host.Run("show"));
 
 		host = launch();
 		string screen = host.Run("show");
 		Assert.Contains("music: [x]", screen);
 		Assert.Contains("sound: [x]", screen);
 		Assert.Equal(0, NGUITools.soundVolume);
+		// past the start's check of the system sound (0.2 s), the music plays
+		Assert.DoesNotContain("Exception", host.Run("wait 1"));
+		Assert.Contains("playing Music/startMenu", host.Run("show"));
 	}
 
 	[Fact]
