@@ -134,7 +134,7 @@ public class HostRunner
 			case "type": Type(line.Trim().Substring(4).Trim()); break;
 			case "wait": Frames(Math.Max(1, (int)Math.Round(double.Parse(args[0], CultureInfo.InvariantCulture) * FramesPerSecond))); break;
 			case "show": Show(); break;
-			case "quit": Ended = true; break;
+			case "quit": Application.Quit(); Frames(1); break;
 			default: Print("unknown command: " + name); break;
 		}
 	}

@@ -337,6 +337,8 @@ static partial class Scenes
 		ui.itemsListBoxGrid = ShopList(shop + "/Boxes/Grid", null);
 		ui.shopToggle = SceneKit.Add<UIToggle>(shop + "/ToolsTab");
 		ui.boxToggle = SceneKit.Add<UIToggle>(shop + "/BoxesTab");
+		ui.shopToggle.activeSprite = SceneKit.Add<UISprite>(shop + "/ToolsTab/Active");
+		ui.boxToggle.activeSprite = SceneKit.Add<UISprite>(shop + "/BoxesTab/Active");
 		ui.shopAllObjs.SetActive(false);
 
 		ui.notEnoughMoneyObjs = SceneKit.Panel(LevelUI + "/NotEnoughCoins");

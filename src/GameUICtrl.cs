@@ -2710,6 +2710,8 @@ public class GameUICtrl : MonoBehaviour
 	/// </summary>
 	private void setDataOfTheShopLists()
 	{
+		countShopRealNeed = mGoDa.DataOfShop.Count;
+		mGoDa.changeTheItemsName(itemsListShopGrid.childCount, itemsListShopGrid, countShopRealNeed);
 		SetTheShopDataInItems[] ShopItemsShop = new SetTheShopDataInItems[countShopRealNeed];
 		for (int i = 0; i < countShopRealNeed; i++)
 		{
@@ -2723,6 +2725,8 @@ public class GameUICtrl : MonoBehaviour
 	/// </summary>
 	private void setDataOfTheBoxLists()
 	{
+		countBoxRealNeed = mGoDa.DataOfBox.Count;
+		mGoDa.changeTheItemsName(itemsListBoxGrid.childCount, itemsListBoxGrid, countBoxRealNeed);
 		SetTheShopDataInItems[] ShopItemsBox = new SetTheShopDataInItems[countBoxRealNeed];
 		
 		for (int i = 0; i < countBoxRealNeed; i++)

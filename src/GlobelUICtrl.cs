@@ -1619,6 +1619,7 @@ public class GlobelUICtrl : MonoBehaviour
         if (mGoDa.pullIntData(KeyType.MONEY) >= mGoDa.PurchseEnegryInformation[1].price)
         {
             mGoDa.changeIntData(KeyType.MONEY, -mGoDa.PurchseEnegryInformation[1].price);
+            if (PurchseBeforeGame.purchseBeforePlayGame != null) PurchseBeforeGame.purchseBeforePlayGame.hadPurchseMoneyOnCash(-mGoDa.PurchseEnegryInformation[1].price);
             mGoDa.changeIntData(KeyType.ENERGY, mGoDa.PurchseEnegryInformation[1].addNums);
             //------------for new energy recordtime
             DontDestroyObj.ddo.toCheckInternetTime();
@@ -1638,6 +1639,7 @@ public class GlobelUICtrl : MonoBehaviour
         if (mGoDa.pullIntData(KeyType.MONEY) >= mGoDa.PurchseEnegryInformation[2].price)
         {
             mGoDa.changeIntData(KeyType.MONEY, -mGoDa.PurchseEnegryInformation[2].price);
+            if (PurchseBeforeGame.purchseBeforePlayGame != null) PurchseBeforeGame.purchseBeforePlayGame.hadPurchseMoneyOnCash(-mGoDa.PurchseEnegryInformation[2].price);
 
             UmengStatistics.buyTools(UmengStatistics.tools_TiLi_Ever, 1, mGoDa.PurchseEnegryInformation[2].price);
             UmengStatistics.lostCoin("购买无限体力，花费喵币：" + mGoDa.PurchseEnegryInformation[2].price, mGoDa.PurchseEnegryInformation[2].price, mGoDa.pullIntData(KeyType.MONEY));
@@ -1792,7 +1794,7 @@ public class GlobelUICtrl : MonoBehaviour
         isEnegryEnough();
     }
     /// <summary>
-    /// Clears the purchase and its day counter and turns infinite energy off.
+    /// Clears the purchase and its day counter, turns infinite energy off and refreshes the labels.
     /// </summary>
     void deleteTheKeyOfEnoughenegry()
     {
@@ -1803,6 +1805,7 @@ public class GlobelUICtrl : MonoBehaviour
         // Energy is topped up to at least the default, e.g. 2 becomes 5 and 7 stays 7.
         mGoDa.setInData(KeyType.ENERGY, getLasEnergy());
         DontDestroyObj.ddo.toCheckInternetTime();
+        showTheUIData();
     }
     /// <summary>
     /// Returns the larger of the current and default energy.

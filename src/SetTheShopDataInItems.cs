@@ -136,7 +136,7 @@ public class SetTheShopDataInItems : MonoBehaviour
 		mGoDa.changeIntData(key, shopData.toolsNums);
 		UmengStatistics.lostCoin("商店——购买道具" + mGoDa.setTheKeyOfTools(key) + "花费喵币：" + price, price, mGoDa.pullIntData(KeyType.MONEY));
 		UmengStatistics.buyTools(mGoDa.setTheKeyOfTools(key), shopData.toolsNums, price);
-		resetTheShopNumPriceShow();
+		resetTheToolRows();
 		showTheGoods(shopData.spriteName, shopData.toolsNums);
 	}
 
@@ -154,7 +154,15 @@ public class SetTheShopDataInItems : MonoBehaviour
 		getTheToolsInBox(KeyType.TOOLS_JEWEL, boxData.jewelNums);
 		UmengStatistics.lostCoin("商店——购买礼盒" + boxData.toolsOfPurchseDescriptions + "花费喵币：" + price, price, mGoDa.pullIntData(KeyType.MONEY));
 		UmengStatistics.buyBoxTools(boxData.toolsOfPurchseDescriptions, 1, price);
+		resetTheToolRows();
 		showTheGoods(boxData.spriteName, 1);
+	}
+
+	// Every tool row shows the count the player has now (a tool has rows of several sizes).
+	void resetTheToolRows()
+	{
+		foreach (SetTheShopDataInItems toolRow in mGoDa.mySetShopDataLists.Values)
+			toolRow.resetTheShopNumPriceShow();
 	}
 
 	void getTheToolsInBox(KeyType key, int nums)

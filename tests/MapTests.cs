@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -109,16 +112,55 @@ public class MapTests
 		gdu.setInData(KeyType.ENERGY, 0);
 		runner.Run("click GlobelUICtrl.closeTips");
 		runner.Run("wait 1");
+		runner.Run("click GlobelUICtrl.showStartGameData");
 		runner.Run("click GlobelUICtrl.startGame");
 		runner.Run("wait 1");
 		Assert.Equal("LevelSelectMap", Application.loadedLevelName);
 		Assert.Contains("Energy", panels());
 
+		// bought while the start panel is open: the level starts without giving the price back
 		runner.Run("click GlobelUICtrl.purchseEnegry_2");
 		Assert.Equal(1, gdu.pullIntData(KeyType.ENERGY_INFINITE));
+		int money = gdu.pullIntData(KeyType.MONEY);
 		runner.Run("click GlobelUICtrl.startGame");
 		runner.Run("wait 1");
 		Assert.Equal("xiao3", Application.loadedLevelName);
+		Assert.Equal(money, gdu.pullIntData(KeyType.MONEY));
+	}
+
+	// The energy countdown on the map, in seconds.
+	int countdown()
+	{
+		return (int)TimeSpan.Parse("00:" + Regex.Match(runner.Run("show"), @"EnergyTime: (\d+:\d+)").Groups[1].Value).TotalSeconds;
+	}
+
+	// A point of energy comes back each interval (30 s here) with the countdown shown; quitting and
+	// starting again goes on with the count and the countdown left.
+	[Fact]
+	public void energyComesBackWithTimeAndCarriesAcrossARestart()
+	{
+		string prefs = Path.GetTempFileName();
+		for (int start = 0; start < 2; start++)
+		{
+			runner = HostRunner.Start(new HostOptions { Offline = true, PrefsPath = prefs });
+			gdu = GlobeData_UI.GetInstance;
+			CalScore.GetInstance.time_energy = 30;
+			if (start == 0)
+			{
+				gdu.setInData(KeyType.ENERGY, 3);
+				enterTheMap();
+				runner.Run("wait 45");
+				Assert.Equal(4, gdu.pullIntData(KeyType.ENERGY));
+				Assert.InRange(countdown(), 10, 18);
+				runner.Run("quit");
+			}
+		}
+		enterTheMap();
+		Assert.Contains("Energy: 4", runner.Run("show"));
+		Assert.InRange(countdown(), 8, 18);
+		runner.Run("wait 20");
+		Assert.Equal(5, gdu.pullIntData(KeyType.ENERGY));
+		File.Delete(prefs);
 	}
 
 	[Fact]
@@ -142,6 +184,8 @@ public class MapTests
 		runner.Run("wait 1");
 		Assert.Equal(80, gdu.pullIntData(KeyType.MONEY));
 		Assert.Contains("CoinPacks", panels());
+		runner.Run("click GlobelUICtrl.setDataOfTheShopList");
+		Assert.Contains("Had: 3", runner.Run("show"));
 	}
 
 	[Fact]

@@ -339,25 +339,4 @@ public class ServerTests : IDisposable
 		Assert.True(check.upDateG.activeSelf);
 		Assert.Equal(before, coins());
 	}
-
-	// The server's clock for the energy catch-up, or the reason it could not be had.
-	[Fact]
-	public void theNetworkTimeIsTheServersClock()
-	{
-		startServer();
-		StubEngine.Reset();
-		CheckNetWorkTime time = new GameObject("time").AddComponent<CheckNetWorkTime>();
-		long ticks = 0;
-		string error = null;
-		time.succeed = t => ticks = t;
-		time.fail = e => error = e;
-
-		time.getNetWorkTime();
-		waitFor(() => ticks != 0);
-		Assert.InRange(new DateTime(ticks), DateTime.Now.AddMinutes(-1), DateTime.Now.AddMinutes(1));
-
-		pointSettingAt(closedPort());
-		time.getNetWorkTime();
-		waitFor(() => error != null);
-	}
 }

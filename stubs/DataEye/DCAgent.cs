@@ -1,4 +1,5 @@
-// Stand-in for the DataEye analytics SDK (DCAgent): no reporting, each call is recorded in Recorded.
+// Stand-in for the DataEye analytics SDK (DCAgent): no reporting, each call is recorded in Recorded
+// and logged (Debug.Log).
 using System.Collections.Generic;
 
 public static class DCAgent
@@ -8,7 +9,9 @@ public static class DCAgent
 
 	internal static void Record(string call, params object[] args)
 	{
-		Recorded.Add(args.Length == 0 ? call : call + " " + string.Join(" ", args));
+		string record = args.Length == 0 ? call : call + " " + string.Join(" ", args);
+		Recorded.Add(record);
+		UnityEngine.Debug.Log("[DataEye] " + record);
 	}
 
 	public static void setReportMode(DCReportMode mode)
