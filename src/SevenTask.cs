@@ -86,6 +86,7 @@ public class SevenTask : MonoBehaviour
         mGoDa.changeIntData((KeyType)task.rewardKey, task.rewardNums);
         mGoDa.UICtrl.showTheUIData();
         isFinished[task.taskId] = true;
+        mGoDa.setString(ConnectServer.key_task_id, ("|" + mGoDa.getString(ConnectServer.key_task_id)).Replace("|" + task.taskId + ",0", "|" + task.taskId + ",1").Substring(1));
         showTheTask(task);
         tipsLabel.text = "任务完成，获得" + RewardCode.getTheNameOfItem((KeyType)task.rewardKey) + " x" + task.rewardNums;
     }

@@ -258,7 +258,8 @@ public class ServerTests : IDisposable
 		Assert.Equal(hammers + 3, gdu.pullIntData(KeyType.TOOLS_CHUIZI));
 	}
 
-	// Job 13: the days and their states; today's task once its levels are passed, and only once.
+	// Job 13: the days and their states; today's task once its levels are passed, and only once;
+	// offline, the list saved with it done.
 	[Fact]
 	public void todaysTaskIsSubmittedOnce()
 	{
@@ -289,6 +290,10 @@ public class ServerTests : IDisposable
 		waitFor(isIdle);
 		Assert.Equal("该任务已经在更早时间内完成", task.tipsLabel.text);
 		Assert.Equal(before + first.rewardNums, gdu.pullIntData((KeyType)first.rewardKey));
+
+		StubEngine.Offline = true;
+		runner.Run("click SevenTask.openTheTask");
+		Assert.EndsWith("已完成", task.dayLabels[0].text);
 	}
 
 	// Job 14: the announcement on the map, the code button's switch kept.
