@@ -38,10 +38,17 @@ public class ServerTests : IDisposable
 		Directory.Delete(overlay, true);
 	}
 
-	// The server with the files beside it (or another folder), and the setting pointing at it.
-	void startServer(string dataFolder = null)
+	// The server on a data folder of the test's own, which keeps its state (its files, the
+	// announcements replaced when given), and the setting pointing at it.
+	void startServer(string announcements = null)
 	{
-		server = new Server(dataFolder ?? AppDomain.CurrentDomain.BaseDirectory);
+		string folder = Path.Combine(overlay, "data");
+		Directory.CreateDirectory(folder);
+		foreach (string file in new[] { "GiftCodes.txt", "SevenTasks.txt", "Announcements.txt" })
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(folder, file), true);
+		if (announcements != null)
+			File.WriteAllText(Path.Combine(folder, "Announcements.txt"), announcements);
+		server = new Server(folder);
 		pointSettingAt(server.Start(0));
 	}
 
@@ -59,12 +66,11 @@ public class ServerTests : IDisposable
 		return port;
 	}
 
-	// A launch taken straight to the map, with the version the game sends; the announcement's
-	// request (sent when online) is answered before this returns.
-	void openTheMap(bool offline = false, string version = "1.0.0")
+	// A launch taken straight to the map; the announcement's request (sent when online) is
+	// answered before this returns.
+	void openTheMap(bool offline = false)
 	{
 		runner = HostRunner.Start(new HostOptions { Offline = offline }, line => log.AppendLine(line));
-		ConnectServer.version = version;
 		gdu = GlobeData_UI.GetInstance;
 		Application.LoadLevel("LevelSelectMap");
 		runner.Run("wait 1");
@@ -104,18 +110,6 @@ public class ServerTests : IDisposable
 		runner.Run("click GlobelUICtrl.callTheEveryDayReward");
 		runner.Run("click GlobelUICtrl.getEveryDayReward");
 		waitFor(isIdle);
-	}
-
-	// A data folder for the server: its own files, with other announcements.
-	string dataFolder(string announcements)
-	{
-		string folder = Path.Combine(overlay, "data");
-		Directory.CreateDirectory(folder);
-		string beside = AppDomain.CurrentDomain.BaseDirectory;
-		foreach (string file in new[] { "GiftCodes.txt", "SevenTasks.txt" })
-			File.Copy(Path.Combine(beside, file), Path.Combine(folder, file));
-		File.WriteAllText(Path.Combine(folder, "Announcements.txt"), announcements);
-		return folder;
 	}
 
 	[Fact]
@@ -230,7 +224,8 @@ public class ServerTests : IDisposable
 		Assert.Equal(1, gdu.getInt("TimesOfTheMonth", 0));
 	}
 
-	// Job 12: a typed code grants its item once; a used or unknown code says why.
+	// Job 12: a typed code grants its item once, also after the server restarts; a used or
+	// unknown code says why.
 	[Fact]
 	public void aGiftCodeGrantsItsItemOnce()
 	{
@@ -247,6 +242,8 @@ public class ServerTests : IDisposable
 		Assert.Equal(hammers + 3, gdu.pullIntData(KeyType.TOOLS_CHUIZI));
 		Assert.Equal("兑换成功，获得" + UmengStatistics.tools_chuizi + " x3", code.tipsLabel.text);
 
+		server.Stop();
+		startServer();
 		runner.Run("click RewardCode.sendTheCode");
 		waitFor(isIdle);
 		Assert.Equal("被使用过了", code.tipsLabel.text);
@@ -316,7 +313,7 @@ public class ServerTests : IDisposable
 	[Fact]
 	public void theAppClosingSwitchClosesTheGame()
 	{
-		startServer(dataFolder("switches 0 1 0\n"));
+		startServer("version 1.0.0\nswitches 0 1 0\n");
 		openTheMap();
 
 		Assert.Equal(0, gdu.getInt("isCanOpenApplication", 1));
@@ -324,13 +321,13 @@ public class ServerTests : IDisposable
 		Assert.False(PlayerPrefs.HasKey("code_open"));
 	}
 
-	// Job 14: a version the server refuses raises the update prompt, from the announcement and
-	// from a request.
+	// Job 14: a version other than the one in the server's data raises the update prompt, from
+	// the announcement and from a request.
 	[Fact]
 	public void aRefusedVersionRaisesTheUpdatePrompt()
 	{
-		startServer();
-		openTheMap(version: "0.9.0");
+		startServer("version 1.0.1\nswitches 1 1 1\n");
+		openTheMap();
 		CheckIsOpenThing check = find<CheckIsOpenThing>();
 
 		Assert.True(check.upDateG.activeSelf);

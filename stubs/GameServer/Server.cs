@@ -1,23 +1,24 @@
 // Stands in for the game's server: listens on loopback, answers each frame of the game by its
 // opCode from its own state (sign-in days and finished seven-day tasks per actorFlag, the gift
-// codes used by anyone) and its files, and tells the time. State lives in memory while it runs.
+// codes used by anyone) and its files, and tells the time. The state is read at start from
+// ServerState.bin in the data folder and written there after each answer.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 
 namespace GameServer
 {
     public class Server
     {
-        public const string AcceptedVersion = "1.0.0";
-
         // Requests; each reply's opCode is one above.
         const short Sign = 104, Code = 106, Task = 112, TaskToday = 114, Announcement = 118, Time = 120;
 
+        [Serializable]
         class Player
         {
             public long UserId;
@@ -28,8 +29,9 @@ namespace GameServer
         }
 
         private readonly ServerData data;
-        private readonly Dictionary<string, Player> players = new Dictionary<string, Player>();
-        private readonly HashSet<string> usedCodes = new HashSet<string>();
+        private readonly string statePath;
+        private Dictionary<string, Player> players = new Dictionary<string, Player>();
+        private HashSet<string> usedCodes = new HashSet<string>();
         private TcpListener listener;
 
         public int Port { get; private set; }
@@ -37,6 +39,15 @@ namespace GameServer
         public Server(string dataFolder)
         {
             data = ServerData.Load(dataFolder);
+            statePath = Path.Combine(dataFolder, "ServerState.bin");
+            if (File.Exists(statePath))
+            {
+                using (FileStream file = File.OpenRead(statePath))
+                {
+                    players = (Dictionary<string, Player>)new BinaryFormatter().Deserialize(file);
+                    usedCodes = (HashSet<string>)new BinaryFormatter().Deserialize(file);
+                }
+            }
         }
 
         /// <summary>Listens on 127.0.0.1:port (0 picks a free port) and answers on background threads.</summary>
@@ -88,6 +99,7 @@ namespace GameServer
                         lock (players)
                         {
                             reply = Codec.MakeFrame((short)(opCode + 1), Answer(opCode, body));
+                            SaveState();
                         }
                         stream.Write(reply, 0, reply.Length);
                     }
@@ -96,6 +108,15 @@ namespace GameServer
                 {
                     Console.WriteLine("connection dropped: " + e.Message);
                 }
+            }
+        }
+
+        void SaveState()
+        {
+            using (FileStream file = File.Create(statePath))
+            {
+                new BinaryFormatter().Serialize(file, players);
+                new BinaryFormatter().Serialize(file, usedCodes);
             }
         }
 
@@ -246,16 +267,16 @@ namespace GameServer
             {
                 reply.WriteByte(value);
             }
-            if (version == AcceptedVersion)
+            if (version == data.Version)
             {
                 return reply.WriteByte(1).ToArray();
             }
             return reply.WriteByte(0).WriteString("http://127.0.0.1:" + Port + "/update").ToArray();
         }
 
-        static bool VersionAccepted(string version, FrameWriter reply)
+        bool VersionAccepted(string version, FrameWriter reply)
         {
-            bool accepted = version == AcceptedVersion;
+            bool accepted = version == data.Version;
             reply.WriteByte((sbyte)(accepted ? 1 : 0));
             return accepted;
         }

@@ -33,10 +33,12 @@ namespace GameServer
         public List<SevenDayTask> Tasks = new List<SevenDayTask>();
         public List<Notice> Notices = new List<Notice>();
         public sbyte[] Switches = new sbyte[3];
+        public string Version;
 
         /// <summary>
         /// GiftCodes.txt: "code item count" (item a KeyType index); SevenTasks.txt: "taskId day";
-        /// Announcements.txt: "switches codeButton friendRank appMayOpen" and "notice yyyy-MM-dd text".
+        /// Announcements.txt: "version accepted", "switches codeButton friendRank appMayOpen" and
+        /// "notice yyyy-MM-dd text".
         /// </summary>
         public static ServerData Load(string folder)
         {
@@ -52,7 +54,11 @@ namespace GameServer
             data.Tasks = data.Tasks.OrderBy(task => task.Day).ToList();
             foreach (string[] words in Lines(folder, "Announcements.txt", 2))
             {
-                if (words[0] == "switches")
+                if (words[0] == "version")
+                {
+                    data.Version = words[1];
+                }
+                else if (words[0] == "switches")
                 {
                     data.Switches = words[1].Split(' ').Select(sbyte.Parse).ToArray();
                 }
