@@ -1,7 +1,7 @@
 // Stands in for the game's server: listens on loopback, answers each frame of the game by its
 // opCode from its own state (sign-in days and finished seven-day tasks per actorFlag, the gift
 // codes used by anyone) and its files, and tells the time. The state is read at start from
-// ServerState.bin in the data folder and written there after each answer.
+// ServerState.bin in the data folder and written there after each answer that may change it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -99,7 +99,8 @@ namespace GameServer
                         lock (players)
                         {
                             reply = Codec.MakeFrame((short)(opCode + 1), Answer(opCode, body));
-                            SaveState();
+                            if (opCode != Announcement && opCode != Time)
+                                SaveState();
                         }
                         stream.Write(reply, 0, reply.Length);
                     }
