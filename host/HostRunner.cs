@@ -68,13 +68,7 @@ public class HostRunner
 	static void SetUpScene(string name)
 	{
 		SceneKit.BeginScene();
-		MethodInfo setup = typeof(Scenes).GetMethod(name, BindingFlags.Public | BindingFlags.Static);
-		if (setup == null)
-		{
-			StubEngine.Output("scene " + name + " has no setup yet");
-			return;
-		}
-		setup.Invoke(null, null);
+		typeof(Scenes).GetMethod(name, BindingFlags.Public | BindingFlags.Static).Invoke(null, null);
 	}
 
 	void Print(string line)

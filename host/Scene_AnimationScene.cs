@@ -10,7 +10,6 @@ static partial class Scenes
 		cameraObject.tag = "MainCamera";
 		cameraObject.transform.position = new Vector3(0, 0, -10);
 		Camera camera = cameraObject.AddComponent<Camera>();
-		camera.orthographic = true;
 		camera.orthographicSize = 5;
 		cameraObject.AddComponent<RayCheck>().camera_ = camera;
 

@@ -114,7 +114,7 @@ public class CSVDataInfo
 	public LvlInfo readNoramlData()
 	{
 		loadLevels();
-		return getRow(normalLevels, pathOfLevels);
+		return normalLevels[CalScore.GetInstance.curLevel];
 	}
 
 	/// <summary>
@@ -123,16 +123,6 @@ public class CSVDataInfo
 	public LvlInfo readBossData()
 	{
 		loadLevels();
-		return getRow(bossLevels, pathOfBossLevels);
-	}
-
-	LvlInfo getRow(List<LvlInfo> levels, string path)
-	{
-		int level = CalScore.GetInstance.curLevel;
-		if (level < 0 || level >= levels.Count)
-		{
-			throw new System.ArgumentOutOfRangeException("curLevel", level, path + " has " + levels.Count + " rows");
-		}
-		return levels[level];
+		return bossLevels[CalScore.GetInstance.curLevel];
 	}
 }

@@ -21,8 +21,7 @@ public class DataEncryption
 	}
 
 	/// <summary>
-	/// The text that EncryptDES gave decryptString; "" for "" and for a string that is not such a
-	/// text (not Base64, or another key), as a value that was never saved.
+	/// The text that EncryptDES gave decryptString; "" for "".
 	/// </summary>
 	public static string DecryptDES(string decryptString, string decryptKey)
 	{
@@ -30,18 +29,7 @@ public class DataEncryption
 		{
 			return string.Empty;
 		}
-		try
-		{
-			return Encoding.UTF8.GetString(runDES(Convert.FromBase64String(decryptString), decryptKey, false));
-		}
-		catch (FormatException)
-		{
-			return string.Empty;
-		}
-		catch (CryptographicException)
-		{
-			return string.Empty;
-		}
+		return Encoding.UTF8.GetString(runDES(Convert.FromBase64String(decryptString), decryptKey, false));
 	}
 
 	/// <summary>

@@ -150,10 +150,6 @@ public class SocketClass
     {
         try
         {
-            if (socket == null)
-            {
-                throw new InvalidOperationException("not connected");
-            }
             socket.Send(messageSend.setInfoBase(opCode, body));
             byte[] head = receive(6);
             IoBuffer mIobuf = new IoBuffer(head);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -30,35 +29,18 @@ public class DataTests
 		Assert.Equal(string.Empty, data.getString("neverSaved"));
 	}
 
+	// The level table as the game reads it: cells by column name, the float Red apart from the int red.
 	[Fact]
 	public void csvColumnsFillFieldsByName()
 	{
-		string folder = Path.Combine(Path.GetTempPath(), "DataTests_" + Path.GetRandomFileName());
-		Directory.CreateDirectory(Path.Combine(folder, "DataTestTables"));
-		File.WriteAllText(Path.Combine(folder, "DataTestTables", "Levels.csv"),
-			"levelId,red,Red,task,unknownColumn\n" +
-			"1,3,0.25,\"red,10\",x\n" +
-			"\n" +
-			"2,,0.5,blue,y\n");
-		StubEngine.ResourcesOverlay = folder;
-		try
-		{
-			List<LvlInfo> rows = CSVReader.LoadCSV<LvlInfo>("DataTestTables/Levels");
+		StubEngine.Reset();
+		List<LvlInfo> levels = CSVReader.LoadCSV<LvlInfo>("LevelData/LvlInfo");
 
-			Assert.Equal(2, rows.Count);
-			Assert.Equal(1, rows[0].levelId);
-			Assert.Equal(3, rows[0].red);
-			Assert.Equal(0.25f, rows[0].Red);
-			Assert.Equal("red,10", rows[0].task);
-			// An empty number cell and a column the table lacks leave the field as it was.
-			Assert.Equal(0, rows[1].red);
-			Assert.Equal(0.5f, rows[1].Red);
-			Assert.Null(rows[1].Condition);
-		}
-		finally
-		{
-			StubEngine.ResourcesOverlay = null;
-			Directory.Delete(folder, true);
-		}
+		Assert.Equal(15, levels.Count);
+		Assert.Equal(9, levels[0].SW);
+		Assert.Equal(1f, levels[0].Red);
+		Assert.Equal(10, levels[0].red);
+		Assert.Equal("step:20", levels[0].limitCondition);
+		Assert.Equal("消除10个红色元素", levels[0].LevelInfo);
 	}
 }

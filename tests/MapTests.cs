@@ -5,7 +5,8 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// The level map (JOBS.md 7, 8, 9, 15, 16, 17, 18), run through the host's map scene and commands.
+// The level map (choosing and starting a level, energy, the shop, star rewards, the new player's gift,
+// the map tutorial, the pre-level shop), run through the host's map scene and commands.
 [Collection("StubEngine")]
 public class MapTests
 {

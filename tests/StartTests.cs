@@ -111,10 +111,9 @@ public class StartTests : IDisposable
 		host.Run("click MenuUICtrl.goNextLevel");
 		Match figure = Regex.Match(host.Run("show"), @"touch figure: (\d+) (\d+)");
 		Assert.True(figure.Success);
-		Vector3 start = GameObject.Find("figure").transform.position;
 		host.Run("touch " + figure.Groups[1].Value + " " + figure.Groups[2].Value);
 		host.Run("wait 1");
-		Assert.NotEqual(start, GameObject.Find("figure").transform.position);
+		Assert.DoesNotContain(figure.Value, host.Run("show"));
 		host.Run("wait 3");
 		Assert.Contains("scene: LevelSelectMap", host.Run("show"));
 

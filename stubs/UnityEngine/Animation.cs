@@ -8,27 +8,21 @@ namespace UnityEngine
 {
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
 
-	internal struct Keyframe
-	{
-		public float time, value;
-		public Keyframe(float time, float value) { this.time = time; this.value = value; }
-	}
-
 	public sealed class AnimationCurve
 	{
-		readonly List<Keyframe> keyList = new List<Keyframe>();
+		readonly List<float> keyTimes = new List<float>();
 
 		// Adds a key in time order; a second key at the same time is refused (-1).
 		public int AddKey(float time, float value)
 		{
 			int i = 0;
-			while (i < keyList.Count && keyList[i].time < time) i++;
-			if (i < keyList.Count && keyList[i].time == time) return -1;
-			keyList.Insert(i, new Keyframe(time, value));
+			while (i < keyTimes.Count && keyTimes[i] < time) i++;
+			if (i < keyTimes.Count && keyTimes[i] == time) return -1;
+			keyTimes.Insert(i, time);
 			return i;
 		}
 
-		internal float length { get { return keyList.Count == 0 ? 0f : keyList[keyList.Count - 1].time; } }
+		internal float length { get { return keyTimes.Count == 0 ? 0f : keyTimes[keyTimes.Count - 1]; } }
 	}
 
 	public sealed class AnimationClip : Object

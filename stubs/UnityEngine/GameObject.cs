@@ -1,5 +1,5 @@
 // Stand-in for Unity's GameObject (UnityEngine): name, tag, layer, active state, its components
-// and the lookup of active objects by name or path.
+// and the messages sent to them.
 using System;
 using System.Collections.Generic;
 
@@ -85,21 +85,5 @@ namespace UnityEngine
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
-
-		// Active objects only; a name with '/' is a path ("/a/b" from a root, "a/b" from any a).
-		public static GameObject Find(string name)
-		{
-			bool fromRoot = name.StartsWith("/");
-			string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-			foreach (GameObject go in StubEngine.LiveObjects())
-			{
-				if (go.name != parts[0] || !go.activeInHierarchy) continue;
-				if (fromRoot && go.transform.parent != null) continue;
-				if (parts.Length == 1) return go;
-				Transform t = go.transform.Find(parts[1]);
-				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-			}
-			return null;
-		}
 	}
 }
