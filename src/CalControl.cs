@@ -144,7 +144,6 @@ public class CalControl : MonoBehaviour
 			}
 		}
 		prozhadan.setUp();
-		findTarget.setUp();
 		if (calScore.task_changeSelf_int[2] > 0)
 		{
 			selfChangeControl.setChangeSelfTask();

@@ -13,24 +13,9 @@ public class FindTarget : MonoBehaviour
 	[HideInInspector]
 	public bool isMoving;
 
-	CalScore calScore = CalScore.GetInstance;
 	SpecialDataInfo spet = SpecialDataInfo.GetInstance;
 
 	int foundCount = 0;
-
-	/// <summary>
-	/// A target level with no target in its layout gets one at the top of the middle column.
-	/// </summary>
-	public void setUp()
-	{
-		if (!calScore.isFindTarget || getTarget() != null)
-		{
-			return;
-		}
-		int i = calControl.M / 2, j = calControl.N - 1;
-		calControl.calProcedure.destoryElemet(i, j, null);
-		calControl.pool.produce(spet.find_index_start, spet.empty, i, j, calControl.elementPos[i, j]);
-	}
 
 	CalSelf getTarget()
 	{
