@@ -5,7 +5,7 @@ using Xunit;
 
 // SMS billing through the game's Java activity (the device stand-in answers unpaid unless a test
 // says paid) into SendPackage: coin packs and the newbie tools package on the map, tools and the
-// continue in a level; and what DataEye recorded of a level played.
+// continue in a level.
 [Collection("StubEngine")]
 public class BillingTests : IDisposable
 {
@@ -131,16 +131,5 @@ public class BillingTests : IDisposable
 		Assert.True(calScore.isStart);
 		Assert.False(calScore.gameUICtrl.purchseBefor.activeSelf);
 		Assert.Equal(before, goods());
-	}
-
-	[Fact]
-	public void aLevelPlayedAndLostIsRecordedByDataEye()
-	{
-		DCAgent.Recorded.Clear();
-		CalScore calScore = openTheLevel();
-		runOutOfMoves(calScore);
-		runner.Run("wait 8");
-		Assert.Contains("DCLevels.begin 1 攻关1", DCAgent.Recorded);
-		Assert.Contains("DCLevels.fail 攻关1 任务未完成", DCAgent.Recorded);
 	}
 }

@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// A level (JOBS.md 20, 21, 26), run through the host's level scene and its tap and swap commands.
+// A level: playing it, its tools, its tutorial, winning and losing, run through the host's level
+// scene and its tap and swap commands.
 [Collection("StubEngine")]
 public class LevelTests
 {
@@ -72,12 +73,15 @@ public class LevelTests
 		return n;
 	}
 
-	// Red at (0,row), (1,row) and (2,row+1): the swap of (2,row+1) with (2,row) makes a line.
-	void swapALine(int row = 0)
+	// Red at (col,row), (col+1,row) and (col+2,row+1): the swap of (col+2,row+1) with (col+2,row)
+	// makes a line; returns once the board has settled.
+	void swapALine(int row = 0, int col = 0)
 	{
-		paint(0, row, 1); paint(1, row, 1); paint(2, row + 1, 1);
-		runner.Run("swap 2 " + (row + 1) + " 2 " + row);
+		paint(col, row, 1); paint(col + 1, row, 1); paint(col + 2, row + 1, 1);
+		runner.Run("swap " + (col + 2) + " " + (row + 1) + " " + (col + 2) + " " + row);
 		runner.Run("wait 3");
+		for (int k = 0; k < 5 && board.isLinking_Remove; k++)
+			runner.Run("wait 1");
 	}
 
 	// The level's tasks all but done: the next line of red wins.
@@ -284,16 +288,13 @@ public class LevelTests
 	{
 		play(10);
 		Assert.Equal(new[] { 2, 3, 3, 2 }, calScore.task_changeSelf_int);
-		for (int k = 0; k < 3; k++)
-			board.selfChangeControl.cutDownCount();
-		paint(0, 0, 1); paint(1, 0, 1); paint(2, 1, 1);
-		runner.Run("swap 2 1 2 0");
-		runner.Run("wait 0.8");
-		// Two of the tiles that fell in are changing ones, before their first change.
-		Assert.False(board.selfChangeControl.isProduce);
+		// Every third move, the next two tiles that fall in are changing ones; the move that brings
+		// them in changes them to their next colour (unless a line takes them first).
 		List<SelfChange> changing = board.selfChangeControl.changeSelf_List;
+		for (int move = 0; move < 12 && changing.Count == 0; move++)
+			swapALine(move % 4 * 2);
 		Assert.NotEmpty(changing);
-		Assert.InRange(changing[0].tags_index.Count, 2, 3);
+		Assert.All(changing, sc => Assert.NotEqual(sc.tags_index[0], sc.calSelf.index_element));
 	}
 
 	[Fact]
@@ -302,15 +303,10 @@ public class LevelTests
 		play(11);
 		CalSelf target = board.elements_self[0, 4];
 		Assert.Equal(60, target.index_element);
-		paint(6, 0, 1); paint(7, 0, 1); paint(8, 1, 1);
-		runner.Run("swap 8 1 8 0");
-		runner.Run("wait 3");
+		swapALine(0, 6);
 		Assert.Equal(3, target.j);
 		for (int k = 0; k < 4; k++)
-		{
-			runner.Run("click FindTarget.startMove");
-			runner.Run("wait 2");
-		}
+			swapALine(0, 6);
 		Assert.True(calScore.isWin);
 		Assert.Equal(12, gdu.getInt("MaxLevel", 0));
 	}
@@ -331,33 +327,37 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void theLastMoveWithTasksLeftOffersTheContinue()
+	public void finishingTheTasksWinsWithStarsAndTheNextLevelPanelStartsTheNextLevel()
 	{
 		play(0);
-		calScore.totalMoveCount = 1;
-		swapALine();
-		Assert.True(calScore.isLose);
-		Assert.Contains("Continue", panels());
-	}
-
-	[Fact]
-	public void finishingTheTasksWinsWithStarsAndOpensTheNextLevel()
-	{
-		play(0);
-		calScore.taskHashNew["red"] = 1;
-		swapALine();
+		DCAgent.Recorded.Clear();
+		winWithALine();
 		Assert.True(calScore.isWin);
 		Assert.Equal(1, gdu.getInt("MaxLevel", 0));
 		Assert.True(gdu.StarsInSignleLevel[0] >= 1);
 		Assert.True(gdu.ScoreInSignleLevel[0] >= 60);
+		Assert.Contains("DCLevels.complete 攻关1", DCAgent.Recorded);
 		runner.Run("wait 2");
 		string shown = runner.Run("show");
 		Assert.True(shown.Contains("Level(Clone): 1"), shown);
+		runner.Run("click GameUICtrl.goNextLevel");
+		runner.Run("wait 1");
+		shown = runner.Run("show");
+		Assert.Contains("NextLevelNumber(Clone): 2", shown);
+		Assert.Contains("Count: 12", shown);
+		Assert.False(calScore.gameUICtrl.winOrLose.activeSelf);
+
+		runner.Run("click GameUICtrl.startGame");
+		runner.Run("wait 3");
+		Assert.NotSame(board, calScore.calControl);
+		Assert.Equal(1, calScore.calControl.level);
+		Assert.Equal(12, (int)calScore.taskHashNew["blue"]);
 	}
 
 	[Fact]
-	public void theContinueOfferCountsDownToTheLosePanelWhenLeftAlone()
+	public void theContinueOfferCountsDownToTheLosePanelWhenLeftAloneAndDataEyeRecordsTheLoss()
 	{
+		DCAgent.Recorded.Clear();
 		play(0);
 		calScore.totalMoveCount = 1;
 		swapALine();
@@ -365,6 +365,8 @@ public class LevelTests
 		runner.Run("wait 9");
 		Assert.False(calScore.gameUICtrl.purchseBefor.activeSelf);
 		Assert.True(calScore.gameUICtrl.lose.activeInHierarchy);
+		Assert.Contains("DCLevels.begin 1 攻关1", DCAgent.Recorded);
+		Assert.Contains("DCLevels.fail 攻关1 任务未完成", DCAgent.Recorded);
 	}
 
 	[Fact]
@@ -484,28 +486,6 @@ public class LevelTests
 		runner.Run("wait 3");
 		Assert.NotSame(board, calScore.calControl);
 		Assert.Equal(20, calScore.totalMoveCount);
-	}
-
-	[Fact]
-	public void theNextLevelPanelShowsTheNextLevelAndStartsIt()
-	{
-		play(0);
-		DCAgent.Recorded.Clear();
-		winWithALine();
-		Assert.Contains("DCLevels.complete 攻关1", DCAgent.Recorded);
-		runner.Run("wait 2");
-		runner.Run("click GameUICtrl.goNextLevel");
-		runner.Run("wait 1");
-		string shown = runner.Run("show");
-		Assert.Contains("NextLevelNumber(Clone): 2", shown);
-		Assert.Contains("Count: 12", shown);
-		Assert.False(calScore.gameUICtrl.winOrLose.activeSelf);
-
-		runner.Run("click GameUICtrl.startGame");
-		runner.Run("wait 3");
-		Assert.NotSame(board, calScore.calControl);
-		Assert.Equal(1, calScore.calControl.level);
-		Assert.Equal(12, (int)calScore.taskHashNew["blue"]);
 	}
 
 	[Fact]
