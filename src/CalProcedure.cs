@@ -330,7 +330,7 @@ public class CalProcedure : MonoBehaviour
 					{
 						continue;
 					}
-					if (ka != NORMAL && kindOf(cs) == NORMAL)
+					if (ka != NORMAL && ka != OTHER && kindOf(cs) == NORMAL)
 					{
 						int kind = ka == EXP ? EXP : Random.Range(LINE_H, LINE_V + 1);
 						calControl.pool.setElement(cs, specialIndex(colour, kind), cs.tag);
@@ -338,7 +338,7 @@ public class CalProcedure : MonoBehaviour
 					clear.Add(cs);
 				}
 			}
-			if (ka == NORMAL) { addScore(rule.zuanshi); sound.playOneKind(); }
+			if (ka == NORMAL || ka == OTHER) { addScore(rule.zuanshi); sound.playOneKind(); }
 			else if (ka == EXP) { addScore(rule.baozhazuanshi); sound.playExp_OneKind(); }
 			else { addScore(rule.hengshuzuanshi); sound.playOneKind_HV(); }
 		}

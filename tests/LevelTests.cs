@@ -92,6 +92,18 @@ public class LevelTests
 		swapALine();
 	}
 
+	// The level's bombs with turns, painted blue to keep out of the tests' red lines.
+	List<CalSelf> blueBombs()
+	{
+		List<CalSelf> bombs = new List<CalSelf>();
+		foreach (CalSelf cs in board.elements_self)
+			if (cs != null && cs.index_element == 59)
+				bombs.Add(cs);
+		foreach (CalSelf bomb in bombs)
+			board.pool.setElement(bomb, 59, "Blue");
+		return bombs;
+	}
+
 	string panels()
 	{
 		foreach (string line in runner.Run("show").Split('\n'))
@@ -157,6 +169,21 @@ public class LevelTests
 		board.pool.setElement(board.elements_self[0, 0], 25, "Jewel");
 		List<CalSelf> hit = board.calProcedure.exchangeSpecial(board.elements_self[0, 0], board.elements_self[0, 1], new HashSet<CalSelf>());
 		Assert.Equal(yellow + 1, hit.Count);
+	}
+
+	[Fact]
+	public void aJewelSwappedWithABombWithTurnsClearsItsColourAsWithAPlainTile()
+	{
+		play(8);
+		CalSelf bomb = blueBombs()[0];
+		CalSelf jewel = board.elements_self[bomb.i == 0 ? 1 : bomb.i - 1, bomb.j];
+		board.pool.setElement(jewel, 25, "Jewel");
+		board.pool.setElement(bomb, 59, "Yellow");
+		int yellow = count("Yellow");
+		List<CalSelf> hit = board.calProcedure.exchangeSpecial(jewel, bomb, new HashSet<CalSelf>());
+		Assert.Equal(yellow + 1, hit.Count);
+		// No tile of the colour was turned into a row or column tile.
+		Assert.DoesNotContain(hit, cs => cs.index_element >= 7 && cs.index_element <= 24);
 	}
 
 	[Fact]
@@ -262,15 +289,10 @@ public class LevelTests
 	public void aBombAtNoTurnsOffersTheBombContinueWhichGivesTurnsBack()
 	{
 		play(8);
-		List<CalSelf> bombs = new List<CalSelf>();
-		foreach (CalSelf cs in board.elements_self)
-			if (cs != null && cs.index_element == 59)
-				bombs.Add(cs);
+		List<CalSelf> bombs = blueBombs();
 		Assert.Equal(2, bombs.Count);
 		Assert.Equal(12, bombs[0].boomCount);
 		bombs[0].boomCount = 1;
-		foreach (CalSelf bomb in bombs)
-			board.pool.setElement(bomb, 59, "Blue");
 		int row = 0;
 		while (bombs.Exists(bomb => bomb.i <= 2 && (bomb.j == row || bomb.j == row + 1)))
 			row++;
