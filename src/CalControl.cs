@@ -696,14 +696,15 @@ public class CalControl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// After a move: bombs count down and colour-changing tiles change (when it was a move), the
-	/// target moves, the tutorial goes on, the tasks are checked and a stuck board is shuffled.
+	/// After a move: bombs count down unless it finished the colour tasks, colour-changing tiles
+	/// change (when it was a move), the target moves, the tutorial goes on, the tasks are checked
+	/// and a stuck board is shuffled.
 	/// </summary>
 	IEnumerator roundEnd(bool isMove)
 	{
 		if (isMove)
 		{
-			if (prozhadan.cutDown())
+			if (calScore.taskHashNew.Count > 0 && prozhadan.cutDown())
 			{
 				isLinking_Remove = false;
 				yield break;

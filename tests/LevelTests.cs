@@ -85,11 +85,11 @@ public class LevelTests
 	}
 
 	// The level's tasks all but done: the next line of red wins.
-	void winWithALine()
+	void winWithALine(int row = 0)
 	{
 		calScore.taskHashNew.Clear();
 		calScore.taskHashNew["red"] = 1;
-		swapALine();
+		swapALine(row);
 	}
 
 	// The level's bombs with turns, painted blue to keep out of the tests' red lines.
@@ -102,6 +102,15 @@ public class LevelTests
 		foreach (CalSelf bomb in bombs)
 			board.pool.setElement(bomb, 59, "Blue");
 		return bombs;
+	}
+
+	// The first row where swapALine's line misses the bombs.
+	int rowClearOf(List<CalSelf> bombs)
+	{
+		int row = 0;
+		while (bombs.Exists(bomb => bomb.i <= 2 && (bomb.j == row || bomb.j == row + 1)))
+			row++;
+		return row;
 	}
 
 	string panels()
@@ -293,16 +302,24 @@ public class LevelTests
 		Assert.Equal(2, bombs.Count);
 		Assert.Equal(12, bombs[0].boomCount);
 		bombs[0].boomCount = 1;
-		int row = 0;
-		while (bombs.Exists(bomb => bomb.i <= 2 && (bomb.j == row || bomb.j == row + 1)))
-			row++;
-		swapALine(row);
+		swapALine(rowClearOf(bombs));
 		Assert.True(calScore.isLose);
 		Assert.Contains("Continue", panels());
 		gdu.setInData(KeyType.MONEY, 1000);
 		runner.Run("click GameUICtrl.continueMyGame");
 		Assert.True(calScore.isStart);
 		Assert.Equal(5, bombs[0].boomCount);
+	}
+
+	[Fact]
+	public void theLastTaskFinishedOnABombsLastTurnWins()
+	{
+		play(8);
+		List<CalSelf> bombs = blueBombs();
+		bombs[0].boomCount = 1;
+		winWithALine(rowClearOf(bombs));
+		Assert.True(calScore.isWin);
+		Assert.Equal(1, bombs[0].boomCount);
 	}
 
 	[Fact]
