@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// A level (JOBS.md 20, 21, 26), run through the host's level scene and its tap and swap commands.
+// A level: playing it, its tools, its tutorial, winning and losing, run through the host's level
+// scene and its tap and swap commands.
 [Collection("StubEngine")]
 public class LevelTests
 {
@@ -72,20 +73,44 @@ public class LevelTests
 		return n;
 	}
 
-	// Red at (0,row), (1,row) and (2,row+1): the swap of (2,row+1) with (2,row) makes a line.
-	void swapALine(int row = 0)
+	// Red at (col,row), (col+1,row) and (col+2,row+1): the swap of (col+2,row+1) with (col+2,row)
+	// makes a line; returns once the board has settled.
+	void swapALine(int row = 0, int col = 0)
 	{
-		paint(0, row, 1); paint(1, row, 1); paint(2, row + 1, 1);
-		runner.Run("swap 2 " + (row + 1) + " 2 " + row);
+		paint(col, row, 1); paint(col + 1, row, 1); paint(col + 2, row + 1, 1);
+		runner.Run("swap " + (col + 2) + " " + (row + 1) + " " + (col + 2) + " " + row);
 		runner.Run("wait 3");
+		for (int k = 0; k < 5 && board.isLinking_Remove; k++)
+			runner.Run("wait 1");
 	}
 
 	// The level's tasks all but done: the next line of red wins.
-	void winWithALine()
+	void winWithALine(int row = 0)
 	{
 		calScore.taskHashNew.Clear();
 		calScore.taskHashNew["red"] = 1;
-		swapALine();
+		swapALine(row);
+	}
+
+	// The level's bombs with turns, painted blue to keep out of the tests' red lines.
+	List<CalSelf> blueBombs()
+	{
+		List<CalSelf> bombs = new List<CalSelf>();
+		foreach (CalSelf cs in board.elements_self)
+			if (cs != null && cs.index_element == 59)
+				bombs.Add(cs);
+		foreach (CalSelf bomb in bombs)
+			board.pool.setElement(bomb, 59, "Blue");
+		return bombs;
+	}
+
+	// The first row where swapALine's line misses the bombs.
+	int rowClearOf(List<CalSelf> bombs)
+	{
+		int row = 0;
+		while (bombs.Exists(bomb => bomb.i <= 2 && (bomb.j == row || bomb.j == row + 1)))
+			row++;
+		return row;
 	}
 
 	string panels()
@@ -153,6 +178,21 @@ public class LevelTests
 		board.pool.setElement(board.elements_self[0, 0], 25, "Jewel");
 		List<CalSelf> hit = board.calProcedure.exchangeSpecial(board.elements_self[0, 0], board.elements_self[0, 1], new HashSet<CalSelf>());
 		Assert.Equal(yellow + 1, hit.Count);
+	}
+
+	[Fact]
+	public void aJewelSwappedWithABombWithTurnsClearsItsColourAsWithAPlainTile()
+	{
+		play(8);
+		CalSelf bomb = blueBombs()[0];
+		CalSelf jewel = board.elements_self[bomb.i == 0 ? 1 : bomb.i - 1, bomb.j];
+		board.pool.setElement(jewel, 25, "Jewel");
+		board.pool.setElement(bomb, 59, "Yellow");
+		int yellow = count("Yellow");
+		List<CalSelf> hit = board.calProcedure.exchangeSpecial(jewel, bomb, new HashSet<CalSelf>());
+		Assert.Equal(yellow + 1, hit.Count);
+		// No tile of the colour was turned into a row or column tile.
+		Assert.DoesNotContain(hit, cs => cs.index_element >= 7 && cs.index_element <= 24);
 	}
 
 	[Fact]
@@ -258,19 +298,11 @@ public class LevelTests
 	public void aBombAtNoTurnsOffersTheBombContinueWhichGivesTurnsBack()
 	{
 		play(8);
-		List<CalSelf> bombs = new List<CalSelf>();
-		foreach (CalSelf cs in board.elements_self)
-			if (cs != null && cs.index_element == 59)
-				bombs.Add(cs);
+		List<CalSelf> bombs = blueBombs();
 		Assert.Equal(2, bombs.Count);
 		Assert.Equal(12, bombs[0].boomCount);
 		bombs[0].boomCount = 1;
-		foreach (CalSelf bomb in bombs)
-			board.pool.setElement(bomb, 59, "Blue");
-		int row = 0;
-		while (bombs.Exists(bomb => bomb.i <= 2 && (bomb.j == row || bomb.j == row + 1)))
-			row++;
-		swapALine(row);
+		swapALine(rowClearOf(bombs));
 		Assert.True(calScore.isLose);
 		Assert.Contains("Continue", panels());
 		gdu.setInData(KeyType.MONEY, 1000);
@@ -280,20 +312,28 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void theLastTaskFinishedOnABombsLastTurnWins()
+	{
+		play(8);
+		List<CalSelf> bombs = blueBombs();
+		bombs[0].boomCount = 1;
+		winWithALine(rowClearOf(bombs));
+		Assert.True(calScore.isWin);
+		Assert.Equal(1, bombs[0].boomCount);
+	}
+
+	[Fact]
 	public void colourChangingTilesComeEveryFewMovesAndChange()
 	{
 		play(10);
 		Assert.Equal(new[] { 2, 3, 3, 2 }, calScore.task_changeSelf_int);
-		for (int k = 0; k < 3; k++)
-			board.selfChangeControl.cutDownCount();
-		paint(0, 0, 1); paint(1, 0, 1); paint(2, 1, 1);
-		runner.Run("swap 2 1 2 0");
-		runner.Run("wait 0.8");
-		// Two of the tiles that fell in are changing ones, before their first change.
-		Assert.False(board.selfChangeControl.isProduce);
+		// Every third move, the next two tiles that fall in are changing ones; the move that brings
+		// them in changes them to their next colour (unless a line takes them first).
 		List<SelfChange> changing = board.selfChangeControl.changeSelf_List;
+		for (int move = 0; move < 12 && changing.Count == 0; move++)
+			swapALine(move % 4 * 2);
 		Assert.NotEmpty(changing);
-		Assert.InRange(changing[0].tags_index.Count, 2, 3);
+		Assert.All(changing, sc => Assert.NotEqual(sc.tags_index[0], sc.calSelf.index_element));
 	}
 
 	[Fact]
@@ -302,15 +342,10 @@ public class LevelTests
 		play(11);
 		CalSelf target = board.elements_self[0, 4];
 		Assert.Equal(60, target.index_element);
-		paint(6, 0, 1); paint(7, 0, 1); paint(8, 1, 1);
-		runner.Run("swap 8 1 8 0");
-		runner.Run("wait 3");
+		swapALine(0, 6);
 		Assert.Equal(3, target.j);
 		for (int k = 0; k < 4; k++)
-		{
-			runner.Run("click FindTarget.startMove");
-			runner.Run("wait 2");
-		}
+			swapALine(0, 6);
 		Assert.True(calScore.isWin);
 		Assert.Equal(12, gdu.getInt("MaxLevel", 0));
 	}
@@ -331,33 +366,37 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void theLastMoveWithTasksLeftOffersTheContinue()
+	public void finishingTheTasksWinsWithStarsAndTheNextLevelPanelStartsTheNextLevel()
 	{
 		play(0);
-		calScore.totalMoveCount = 1;
-		swapALine();
-		Assert.True(calScore.isLose);
-		Assert.Contains("Continue", panels());
-	}
-
-	[Fact]
-	public void finishingTheTasksWinsWithStarsAndOpensTheNextLevel()
-	{
-		play(0);
-		calScore.taskHashNew["red"] = 1;
-		swapALine();
+		DCAgent.Recorded.Clear();
+		winWithALine();
 		Assert.True(calScore.isWin);
 		Assert.Equal(1, gdu.getInt("MaxLevel", 0));
 		Assert.True(gdu.StarsInSignleLevel[0] >= 1);
 		Assert.True(gdu.ScoreInSignleLevel[0] >= 60);
+		Assert.Contains("DCLevels.complete 攻关1", DCAgent.Recorded);
 		runner.Run("wait 2");
 		string shown = runner.Run("show");
 		Assert.True(shown.Contains("Level(Clone): 1"), shown);
+		runner.Run("click GameUICtrl.goNextLevel");
+		runner.Run("wait 1");
+		shown = runner.Run("show");
+		Assert.Contains("NextLevelNumber(Clone): 2", shown);
+		Assert.Contains("Count: 12", shown);
+		Assert.False(calScore.gameUICtrl.winOrLose.activeSelf);
+
+		runner.Run("click GameUICtrl.startGame");
+		runner.Run("wait 3");
+		Assert.NotSame(board, calScore.calControl);
+		Assert.Equal(1, calScore.calControl.level);
+		Assert.Equal(12, (int)calScore.taskHashNew["blue"]);
 	}
 
 	[Fact]
-	public void theContinueOfferCountsDownToTheLosePanelWhenLeftAlone()
+	public void theContinueOfferCountsDownToTheLosePanelWhenLeftAloneAndDataEyeRecordsTheLoss()
 	{
+		DCAgent.Recorded.Clear();
 		play(0);
 		calScore.totalMoveCount = 1;
 		swapALine();
@@ -365,6 +404,8 @@ public class LevelTests
 		runner.Run("wait 9");
 		Assert.False(calScore.gameUICtrl.purchseBefor.activeSelf);
 		Assert.True(calScore.gameUICtrl.lose.activeInHierarchy);
+		Assert.Contains("DCLevels.begin 1 攻关1", DCAgent.Recorded);
+		Assert.Contains("DCLevels.fail 攻关1 任务未完成", DCAgent.Recorded);
 	}
 
 	[Fact]
@@ -484,28 +525,6 @@ public class LevelTests
 		runner.Run("wait 3");
 		Assert.NotSame(board, calScore.calControl);
 		Assert.Equal(20, calScore.totalMoveCount);
-	}
-
-	[Fact]
-	public void theNextLevelPanelShowsTheNextLevelAndStartsIt()
-	{
-		play(0);
-		DCAgent.Recorded.Clear();
-		winWithALine();
-		Assert.Contains("DCLevels.complete 攻关1", DCAgent.Recorded);
-		runner.Run("wait 2");
-		runner.Run("click GameUICtrl.goNextLevel");
-		runner.Run("wait 1");
-		string shown = runner.Run("show");
-		Assert.Contains("NextLevelNumber(Clone): 2", shown);
-		Assert.Contains("Count: 12", shown);
-		Assert.False(calScore.gameUICtrl.winOrLose.activeSelf);
-
-		runner.Run("click GameUICtrl.startGame");
-		runner.Run("wait 3");
-		Assert.NotSame(board, calScore.calControl);
-		Assert.Equal(1, calScore.calControl.level);
-		Assert.Equal(12, (int)calScore.taskHashNew["blue"]);
 	}
 
 	[Fact]
