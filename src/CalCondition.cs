@@ -78,17 +78,29 @@ public class CalCondition : MonoBehaviour
 		{
 			return;
 		}
-		bool isOver = calScore.isTime ? calScore.totalTime <= 0 : calScore.totalMoveCount <= 0;
-		bool isDone = calScore.taskHashNew.Count == 0
-			&& (!calScore.isIntegralTask || calScore.integral >= calScore.integral_123[0])
-			&& (!calScore.isFindTarget || calScore.calControl.findTarget.isFound());
-		if (isDone && (!calScore.isIntegralTask || isOver))
+		if (isWon())
 		{
 			calScore.calControl.winOrLost.winGame();
 		}
-		else if (isOver)
+		else if (isOver())
 		{
 			calScore.calControl.winOrLost.offerContinue(0);
 		}
+	}
+
+	bool isOver()
+	{
+		return calScore.isTime ? calScore.totalTime <= 0 : calScore.totalMoveCount <= 0;
+	}
+
+	/// <summary>
+	/// Every task done (a score level once its moves or seconds are over).
+	/// </summary>
+	public bool isWon()
+	{
+		bool isDone = calScore.taskHashNew.Count == 0
+			&& (!calScore.isIntegralTask || calScore.integral >= calScore.integral_123[0])
+			&& (!calScore.isFindTarget || calScore.calControl.findTarget.isFound());
+		return isDone && (!calScore.isIntegralTask || isOver());
 	}
 }

@@ -696,7 +696,7 @@ public class CalControl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// After a move: bombs count down unless it finished the colour tasks, colour-changing tiles
+	/// After a move: bombs count down unless it won the level, colour-changing tiles
 	/// change (when it was a move), the target moves, the tutorial goes on, the tasks are checked
 	/// and a stuck board is shuffled.
 	/// </summary>
@@ -704,7 +704,7 @@ public class CalControl : MonoBehaviour
 	{
 		if (isMove)
 		{
-			if (calScore.taskHashNew.Count > 0 && prozhadan.cutDown())
+			if (!calScore.calCondition.isWon() && prozhadan.cutDown())
 			{
 				isLinking_Remove = false;
 				yield break;

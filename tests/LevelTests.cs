@@ -476,6 +476,13 @@ public class LevelTests
 		runner.Run("wait 1");
 		Assert.True(calScore.isStart);
 		Assert.DoesNotContain("BuyTools", panels());
+
+		// the level's shop lists the table's tools: a row's buy takes its coins and adds the tool
+		gdu.setInData(KeyType.MONEY, 200);
+		runner.Run("click GameUICtrl.setDataOfTheShopList");
+		runner.Run("click 3/SetTheShopDataInItems.purchseThisItem");
+		Assert.Equal(80, gdu.pullIntData(KeyType.MONEY));
+		Assert.Contains("HammerCount: 2", runner.Run("show"));
 	}
 
 	[Fact]
