@@ -11,8 +11,8 @@ using UnityEngine;
 using Xunit;
 
 // The game's server requests: the frames (MessageSend, MessageReceive, IoBuffer), and the map's
-// daily sign-in, gift code, seven-day tasks, announcements and network time against the server
-// stand-in, started in this process on a free loopback port that the setting points at.
+// daily sign-in, gift code, seven-day tasks and announcements against the server stand-in,
+// started in this process on a free loopback port that the setting points at.
 [Collection("StubEngine")]
 public class ServerTests : IDisposable
 {
@@ -170,7 +170,8 @@ public class ServerTests : IDisposable
 		Assert.Null(new MessageReceive().getTaskInfo(frame));
 	}
 
-	// Job 11: today's reward once a day; the server itself refuses a second sign the same day.
+	// The daily sign-in: today's reward once a day; the server itself refuses a second sign the
+	// same day.
 	[Fact]
 	public void theDailyRewardIsGrantedOnceADay()
 	{
@@ -224,7 +225,7 @@ public class ServerTests : IDisposable
 		Assert.Equal(1, gdu.getInt("TimesOfTheMonth", 0));
 	}
 
-	// Job 12: a typed code grants its item once, also after the server restarts; a used or
+	// The gift code: a typed code grants its item once, also after the server restarts; a used or
 	// unknown code says why.
 	[Fact]
 	public void aGiftCodeGrantsItsItemOnce()
@@ -255,8 +256,8 @@ public class ServerTests : IDisposable
 		Assert.Equal(hammers + 3, gdu.pullIntData(KeyType.TOOLS_CHUIZI));
 	}
 
-	// Job 13: the days and their states; today's task once its levels are passed, and only once;
-	// offline, the list saved with it done.
+	// The seven-day tasks: the days and their states; today's task once its levels are passed, and
+	// only once; offline, the list saved with it done.
 	[Fact]
 	public void todaysTaskIsSubmittedOnce()
 	{
@@ -293,7 +294,7 @@ public class ServerTests : IDisposable
 		Assert.EndsWith("已完成", task.dayLabels[0].text);
 	}
 
-	// Job 14: the announcement on the map, the code button's switch kept.
+	// The announcements: the announcement on the map, the code button's switch kept.
 	[Fact]
 	public void theAnnouncementIsShownWithItsSwitches()
 	{
@@ -321,8 +322,8 @@ public class ServerTests : IDisposable
 		Assert.False(PlayerPrefs.HasKey("code_open"));
 	}
 
-	// Job 14: a version other than the one in the server's data raises the update prompt, from
-	// the announcement and from a request.
+	// The announcements: a version other than the one in the server's data raises the update
+	// prompt, from the announcement and from a request.
 	[Fact]
 	public void aRefusedVersionRaisesTheUpdatePrompt()
 	{
