@@ -39,9 +39,7 @@ static partial class Scenes
 		AddPackages(UI + "/SendPackage", true);
 		ServerPanels();
 
-		GameObject esc = SceneKit.Panel("UI Root/esc");
-		SceneKit.Add<InputESC>(UI + "/InputESC").esc = esc;
-		esc.SetActive(false);
+		AddInputESC(UI + "/InputESC");
 		AddStartLoading("UI Root");
 	}
 

@@ -12,7 +12,7 @@ static partial class Scenes
 
 		SceneKit.Add<UIRoot>("UI Root");
 		MenuUICtrl menu = SceneKit.Add<MenuUICtrl>("UI Root/Menu");
-		InputESC inputESC = SceneKit.Add<InputESC>("UI Root/Menu");
+		AddInputESC("UI Root/Menu");
 		SceneKit.Add<InputKeyEvent>("UI Root/Menu");
 		menu.myMusic = SoundToggle("UI Root/Menu/music", menu, "changTheMusic");
 		menu.playMusic = SceneKit.Add<TweenPosition>("UI Root/Menu/music");
@@ -25,8 +25,6 @@ static partial class Scenes
 		menu.aboutGmaeInfor = SceneKit.Panel("UI Root/aboutGame");
 		menu.aboutGmaeInfor.AddComponent<ShowAbout>();
 		menu.aboutGmaeInfor.SetActive(false);
-		inputESC.esc = SceneKit.Panel("UI Root/esc");
-		inputESC.esc.SetActive(false);
 
 		AddStartLoading("UI Root");
 		SendPackage sendPackage = SceneKit.Add<SendPackage>("UI Root/SendPackage");
@@ -41,6 +39,14 @@ static partial class Scenes
 		UIToggle toggle = SceneKit.Add<UIToggle>(path);
 		SceneKit.Add<UIButton>(path).onClick.Add(new EventDelegate(ctrl, handler));
 		return toggle;
+	}
+
+	// The back key's InputESC and its esc panel, closed.
+	internal static void AddInputESC(string path)
+	{
+		GameObject esc = SceneKit.Panel("UI Root/esc");
+		SceneKit.Add<InputESC>(path).esc = esc;
+		esc.SetActive(false);
 	}
 
 	// StartLoading and the panel it shows while the next scene loads.

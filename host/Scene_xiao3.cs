@@ -54,9 +54,7 @@ static partial class Scenes
 		LevelShopPanels(ui);
 		LevelGuide();
 		AddPackages(LevelUI + "/SendPackage", false);
-		GameObject esc = SceneKit.Panel("UI Root/esc");
-		SceneKit.Add<InputESC>(LevelUI + "/InputESC").esc = esc;
-		esc.SetActive(false);
+		AddInputESC(LevelUI + "/InputESC");
 		AddStartLoading("UI Root");
 	}
 

@@ -18,6 +18,12 @@ public class CSVReader
 		string[] lines = (Resources.Load(path) as TextAsset).text.Split('\n');
 		List<string> columnNames = new List<string>(lines[0].Split(','));
 		FieldInfo[] fields = typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance);
+		int[] columns = new int[fields.Length];
+		for (int f = 0; f < fields.Length; f++)
+		{
+			object[] attributes = fields[f].GetCustomAttributes(typeof(CSVColumnAttributer), false);
+			columns[f] = attributes.Length > 0 ? columnNames.IndexOf(((CSVColumnAttributer)attributes[0]).columnName) : -1;
+		}
 		for (int n = 1; n < lines.Length; n++)
 		{
 			if (lines[n].Length == 0)
@@ -26,13 +32,11 @@ public class CSVReader
 			}
 			string[] cells = lines[n].Split(',');
 			T row = new T();
-			foreach (FieldInfo field in fields)
+			for (int f = 0; f < fields.Length; f++)
 			{
-				object[] attributes = field.GetCustomAttributes(typeof(CSVColumnAttributer), false);
-				int column = attributes.Length > 0 ? columnNames.IndexOf(((CSVColumnAttributer)attributes[0]).columnName) : -1;
-				if (column >= 0)
+				if (columns[f] >= 0)
 				{
-					field.SetValue(row, Convert.ChangeType(cells[column], field.FieldType, CultureInfo.InvariantCulture));
+					fields[f].SetValue(row, Convert.ChangeType(cells[columns[f]], fields[f].FieldType, CultureInfo.InvariantCulture));
 				}
 			}
 			rows.Add(row);

@@ -135,27 +135,28 @@ public class MapTests
 		return (int)TimeSpan.Parse("00:" + Regex.Match(runner.Run("show"), @"EnergyTime: (\d+:\d+)").Groups[1].Value).TotalSeconds;
 	}
 
+	void launchWithEnergyEvery30Seconds(string prefs)
+	{
+		runner = HostRunner.Start(new HostOptions { Offline = true, PrefsPath = prefs });
+		gdu = GlobeData_UI.GetInstance;
+		CalScore.GetInstance.time_energy = 30;
+	}
+
 	// A point of energy comes back each interval (30 s here) with the countdown shown; quitting and
 	// starting again goes on with the count and the countdown left.
 	[Fact]
 	public void energyComesBackWithTimeAndCarriesAcrossARestart()
 	{
 		string prefs = Path.GetTempFileName();
-		for (int start = 0; start < 2; start++)
-		{
-			runner = HostRunner.Start(new HostOptions { Offline = true, PrefsPath = prefs });
-			gdu = GlobeData_UI.GetInstance;
-			CalScore.GetInstance.time_energy = 30;
-			if (start == 0)
-			{
-				gdu.setInData(KeyType.ENERGY, 3);
-				enterTheMap();
-				runner.Run("wait 45");
-				Assert.Equal(4, gdu.pullIntData(KeyType.ENERGY));
-				Assert.InRange(countdown(), 10, 18);
-				runner.Run("quit");
-			}
-		}
+		launchWithEnergyEvery30Seconds(prefs);
+		gdu.setInData(KeyType.ENERGY, 3);
+		enterTheMap();
+		runner.Run("wait 45");
+		Assert.Equal(4, gdu.pullIntData(KeyType.ENERGY));
+		Assert.InRange(countdown(), 10, 18);
+		runner.Run("quit");
+
+		launchWithEnergyEvery30Seconds(prefs);
 		enterTheMap();
 		Assert.Contains("Energy: 4", runner.Run("show"));
 		Assert.InRange(countdown(), 8, 18);
