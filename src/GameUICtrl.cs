@@ -1839,7 +1839,7 @@ public class GameUICtrl : MonoBehaviour
 			changeTheColliderOfTools(index, false, UIButtonColor.State.Disabled);
 			toolsLockTipsOnCenter.alpha = 1f;
 			toolsLockTipsOnCenter.text = str;
-			StartCoroutine("endShowTips", index);
+			StartCoroutine("endShowTips");
 		}
 	}
 	

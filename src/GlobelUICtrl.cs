@@ -668,6 +668,8 @@ public class GlobelUICtrl : MonoBehaviour
         shopObjs.SetActive(true);
         shopSlectSprite.SetActive(true);
         boxSlectSprite.SetActive(false);
+        // Releases the camera stop that setDataOfTheShopList or setDataOfTheBoxList counted.
+        resetTheCtrlOfCamera();
     }
     public void getPosOfCamera()
     {

@@ -278,6 +278,8 @@ public class LevelTests
 		runner.Run("click GameUICtrl.useMyTools_3");
 		Assert.Contains("ToolLocked: 2" + CSVDataInfo.GetInstance.TextInfosLanguage[121], runner.Run("show"));
 		Assert.False(board.useTools.isUsingTools);
+		runner.Run("wait 2");
+		Assert.DoesNotContain("ToolLocked", runner.Run("show"));
 	}
 
 	[Fact]

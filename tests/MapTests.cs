@@ -225,6 +225,12 @@ public class MapTests
 		launch();
 		enterTheMap();
 		Assert.Contains("SceneHand", panels());
+		// The shop opened and closed on the way leaves the tutorial to go on.
+		runner.Run("click GlobelUICtrl.setDataOfTheShopList");
+		Assert.DoesNotContain("Hand", panels());
+		runner.Run("click GlobelUICtrl.closeTheShopAllObjs");
+		runner.Run("wait 1");
+		Assert.Contains("SceneHand", panels());
 		for (int k = 0; k < 3; k++)
 		{
 			runner.Run("click GuidetNoviceMap.leadStart");

@@ -55,7 +55,6 @@ namespace UnityEngine
 		internal static Coroutine StartByName(MonoBehaviour owner, string methodName, object value, bool hasValue)
 		{
 			MethodInfo m = LifeCycle.FindMethod(owner.GetType(), methodName, hasValue ? 1 : 0);
-			if (m == null && hasValue) m = LifeCycle.FindMethod(owner.GetType(), methodName, 0);
 			if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
 			{
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
