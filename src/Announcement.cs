@@ -65,8 +65,8 @@ public class Announcement : MonoBehaviour
                 context += (ainfo.annInfos[i].context + "\n\n");
 
                 // A trailing space on the last announcement's text is the signal that blocks the
-                // app; an empty last text would throw here, since count - 1 is -1.
-                if (i == ainfo.annInfos.Length - 1)
+                // app; an empty last text has none.
+                if (i == ainfo.annInfos.Length - 1 && ainfo.annInfos[i].context.Length > 0)
                 {
                     int count = ainfo.annInfos[i].context.Length;
                     Debug.Log(" =============== :" + ainfo.annInfos[i].context[count - 1]);

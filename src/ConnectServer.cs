@@ -534,7 +534,11 @@ public class ConnectServer : MonoBehaviour
                     else
                     {
                         Debug.Log("任务验证失败");
-                        sTask.failTaskToday("任务验证失败");
+                        // A fail reason brings its own answer below.
+                        if (taskTodayInfo.Failreason == 0)
+                        {
+                            sTask.failTaskToday("任务验证失败");
+                        }
 
                         if (taskTodayInfo.Failreason > 0)
                         {

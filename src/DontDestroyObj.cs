@@ -278,10 +278,9 @@ public class DontDestroyObj : MonoBehaviour {
     void OnApplicationPause(bool pauseStatus)
     {
         count_pause++;
-        // Pause callbacks are assumed to alternate between pause and resume, so the parity of the
-        // running count picks leaving or returning. On a device an odd count is treated as
-        // leaving; in the Windows editor an even count is.
-        if (Application.platform == RuntimePlatform.WindowsEditor ? count_pause % 2 == 0 : count_pause % 2 != 0)
+        // pauseStatus tells leaving from returning, so a missed or extra callback (such as the one
+        // at startup) does not swap the two.
+        if (pauseStatus)
         {
             setOut();
         }

@@ -1236,7 +1236,7 @@ public class GameUICtrl : MonoBehaviour
 							}
 							else
 							{
-								showStartGameData();
+								showPassBossStartGameData();
 							}
 						}
 					}
@@ -1254,7 +1254,7 @@ public class GameUICtrl : MonoBehaviour
 							}
 							else
 							{
-								showStartGameData();
+								StartLoading.sl.load("LevelSelectMap");
 							}
 						}
 						else
@@ -1859,6 +1859,8 @@ public class GameUICtrl : MonoBehaviour
 	{
 		if (!isTipsOfToolsNow && !calScore.isGetResult)
 		{
+		// Only the tools that can be used now are counted for this hint.
+		indexNow = new int[5];
 		if (calScore.calControl.useTools.judgeIsCanUseTools(KeyType.TOOLS_SHUAXIN) && mGoDa.pullIntData(KeyType.TOOLS_SHUAXIN) > 0 && calScore.calControl.useTools.getToolsLimitExplain(KeyType.TOOLS_SHUAXIN) == string.Empty)
 		{
 			toolsTips[3] ++;
@@ -1932,7 +1934,7 @@ public class GameUICtrl : MonoBehaviour
 		}
 		obj = myToolsBUtton[t].tweenTarget;
 		// Clears the suggested tool's counter, using the button index t. indexNow, which drove the
-		// choice, is not cleared.
+		// choice, is made anew on the next hint.
 		toolsTips[t] = 0;
 		eff_qipao jtscript;
 		if (obj.GetComponent<eff_qipao> () == null) {
@@ -3180,8 +3182,9 @@ public class GameUICtrl : MonoBehaviour
 		StartCoroutine(callOutObjs_Now(goStartGameTab, 0f, 0.1f, Vector3.zero, Vector3.zero, black_GoToNextGame));
 		nextScoreTaskLabel.gameObject.SetActive(false);
 		isGoUIState = false;
-		// Only a level's panel advanced curLevel (showStartGameData); a boss's keeps its number.
-		if (!calScore.isBoss)
+		// Only a level's panel advanced curLevel (showStartGameData); a boss's keeps its number, and
+		// the level after a boss (showPassBossStartGameData, a multiple of 15) was set, not advanced.
+		if (!calScore.isBoss && calScore.curLevel % 15 != 0)
 		{
 			calScore.curLevel --;
 		}

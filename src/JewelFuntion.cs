@@ -30,8 +30,8 @@ public class JewelFuntion : MonoBehaviour {
 
 	void Start () 
 	{
-		// Added at runtime, so getPos can also run before Start and add its own anchor instead.
-		sa = gameObject.AddComponent<SelfAnchor>();
+		// Added at runtime, unless getPos ran before Start and added its own anchor instead.
+		if(sa==null) sa = gameObject.AddComponent<SelfAnchor>();
 		getPos();
 	}
 

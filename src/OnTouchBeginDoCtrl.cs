@@ -5,6 +5,8 @@ public class OnTouchBeginDoCtrl : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		mButton = transform.GetComponent<UIButton>();
+		// A disabled button no longer runs the list itself on release, so it runs once, on press.
+		mButton.enabled = false;
 	}
 	
 	void OnPress(bool pressed){

@@ -118,5 +118,7 @@ public class SelfChange : MonoBehaviour {
 	void OnDisable () 
 	{
 		StopAllCoroutines();
+		// A change stopped here is over, so the next changeElement starts one.
+		isChanging = false;
 	}
 }

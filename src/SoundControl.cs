@@ -140,6 +140,9 @@ public class SoundControl : MonoBehaviour
 			}
 			else
 			{
+				// A fade still running would undo the volumes set here.
+				StopCoroutine("changeVB");
+				StopCoroutine("changeVBL");
 				audioSourceBGLimit.volume = bgvl_;
 				// Once a result is shown, the main music is not brought back.
 				if(!CalScore.GetInstance.isGetResult)
@@ -178,9 +181,8 @@ public class SoundControl : MonoBehaviour
 	{
 		float t_total = 3;
 		float t=0;
-		// The fade starts from the main source's volume, not the limit source's, so the limit
-		// track may jump on its first frame.
-		float v = audioSourceBG.volume;
+		// The fade starts from the limit source's own volume, set to 0 before it starts.
+		float v = audioSourceBGLimit.volume;
 		while(true)
 		{
 			t += Time.deltaTime;
